@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace ViewModel.WorktimeScheduleViews
+{
+    /// <summary>
+    /// Result of checking a date interval for days that already have a schedule; each entry is one
+    /// such day.
+    /// </summary>
+    public class ValiditeDatesInIntervalResult
+    {
+        public List<DateTime> AlreadyExistingSchedulesInInterval { get; set; }
+    }
+}
