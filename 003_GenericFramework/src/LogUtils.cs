@@ -28,7 +28,13 @@ namespace GenericFramework
             CustomReport = 12,
             ReportStatistics = 13,
             Localization = 15,
-            Error = 30
+            Error = 30,
+            // Names the programs use; they reach the file log as their counterparts do.
+            Internal = Info,
+            Normal = Info,
+            ERROR = Error,
+            FATAL = Error,
+            Critical = Error
         };
 
         /// <summary>
@@ -41,6 +47,10 @@ namespace GenericFramework
             None = 0,
             File = 1,
             Database = 2,
+            // Names the programs use; all of them write the file log only.
+            FileOnly = File,
+            Logfood = File,
+            Email = File,
         }
 
         public static string LoggingConnectionString { get; set; }
