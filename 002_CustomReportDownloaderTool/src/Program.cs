@@ -4,6 +4,7 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using System.Threading;
 using System.Net;
+using CustomReportDownloaderTool.Common;
 
 namespace CustomReportDownloaderTool
 {

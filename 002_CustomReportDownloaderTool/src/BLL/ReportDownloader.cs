@@ -106,7 +106,8 @@ namespace CustomReportDownloaderTool.BLL
                 }
 
                 // The batches are fetched again for every interval, and _maxIteration is reset to
-                // the batch count each time.
+                // the batch count each time. Each interval file gets its own header.
+                _isHeaderAdded = false;
                 List<List<int>> userIdList;
                 if (!GetWorkIdLists(out userIdList))
                 {
@@ -123,8 +124,7 @@ namespace CustomReportDownloaderTool.BLL
                     {
                         return;
                     }
-                    // Set after each batch, so later batches and later intervals skip the header;
-                    // this flag is never reset between interval files.
+                    // Set after each batch, so later batches of this interval skip the header.
                     _isHeaderAdded = true;
                 }
 
@@ -195,13 +195,13 @@ namespace CustomReportDownloaderTool.BLL
             report = null;
             int tryCount = 0;
             bool isSuccessful = false;
-            DateTime utcStartDate = TimeZoneHelper.LocalToUtcDate(reportStartDay);
-            DateTime utcEndDate = TimeZoneHelper.LocalToUtcDate(reportEndDay);
+            DateTime utcStartDate = TimeZoneHelper.LocalToUtcDate(reportStartDay, TimeZoneInfo.Local);
+            DateTime utcEndDate = TimeZoneHelper.LocalToUtcDate(reportEndDay, TimeZoneInfo.Local);
             var retryWait = TimeSpan.FromSeconds(60);
 
-            // At most 11 attempts, each failure followed by a 60 second wait, so a dead service
-            // blocks this thread for about 11 minutes before giving up.
-            while (!isSuccessful && tryCount < 11)
+            // At most 10 attempts, each failure followed by a 60 second wait, so a dead service
+            // blocks this thread for about 10 minutes before giving up.
+            while (!isSuccessful && tryCount < 10)
             {
                 ++tryCount;
                 if (_cancellationTokenSource != null && _cancellationTokenSource.IsCancellationRequested)
@@ -237,7 +237,6 @@ namespace CustomReportDownloaderTool.BLL
 
                 LogUtils.Log("", $"TryGetDataCollectorReport try count: {tryCount}, isSuccessful: {isSuccessful}");
             }
-            // The log text says 10 tries while the loop allows 11.
             if (!isSuccessful || report == null)
             {
                 LogUtils.Log("", "Failed to download report, tried 10 times", LogUtils.LogLevel.ERROR);

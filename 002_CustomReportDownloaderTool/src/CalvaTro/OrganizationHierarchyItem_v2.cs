@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
 using GenericFramework;
+using CustomReportDownloaderTool.DomainModel;
 using Newtonsoft.Json;
 
 

@@ -44,7 +44,7 @@ namespace CustomReportDownloaderTool.UserControls
 
         private bool TryGetDataCollectorDefinitions(TabDataProvider.GetCompanyDataCollectorReportDefinitionRet ret, List<DataCollectorDefinition> definitions)
         {
-            if (ret == TabDataProvider.GetCompanyDataCollectorReportDefinitionRet.Ok)
+            if (ret == TabDataProvider.GetCompanyDataCollectorReportDefinitionRet.OK)
             {
                 lblResult.Visible = false;
 
@@ -73,7 +73,7 @@ namespace CustomReportDownloaderTool.UserControls
 
         private bool TryGetFavoriteReports(TabDataProvider.GetSavedFavoriteReportsForRegistratorUserRet ret, List<FavoriteReport> favoriteReports)
         {
-            if (ret == TabDataProvider.GetSavedFavoriteReportsForRegistratorUserRet.Ok)
+            if (ret == TabDataProvider.GetSavedFavoriteReportsForRegistratorUserRet.OK)
             {
                 lblResult.Visible = false;
 
@@ -324,7 +324,7 @@ namespace CustomReportDownloaderTool.UserControls
                 nudPreviousDays.Visible = false;
             }
 
-            if (cbValue == ReportIntervalType.CustomDate)
+            if (cbValue == ReportIntervalType.Custom)
             {
                 lblCustomTypeStartDay.Visible = true;
                 dpCustomTypeStartDay.Visible = true;
@@ -730,8 +730,8 @@ namespace CustomReportDownloaderTool.UserControls
                 {
                     Type = type,
                     PreviousDaysAmount = type != ReportIntervalType.PreviousDays ? (int?) null : (decimal.ToInt32(nudPreviousDays.Value)),
-                    CustomStartDay = type != ReportIntervalType.CustomDate ? (DateTime?) null : new DateTime(dpCustomTypeStartDay.Value.Year, dpCustomTypeStartDay.Value.Month, dpCustomTypeStartDay.Value.Day),
-                    CustomEndDay = type != ReportIntervalType.CustomDate ? (DateTime?) null : new DateTime(dpCustomTypeEndDay.Value.Year, dpCustomTypeEndDay.Value.Month, dpCustomTypeEndDay.Value.Day),
+                    CustomStartDay = type != ReportIntervalType.Custom ? (DateTime?) null : new DateTime(dpCustomTypeStartDay.Value.Year, dpCustomTypeStartDay.Value.Month, dpCustomTypeStartDay.Value.Day),
+                    CustomEndDay = type != ReportIntervalType.Custom ? (DateTime?) null : new DateTime(dpCustomTypeEndDay.Value.Year, dpCustomTypeEndDay.Value.Month, dpCustomTypeEndDay.Value.Day),
                 },
                 ReportWorkerIds = userIds.Any() ? userIds.ToArray() : null,
                 ReportWorkerGroupIds = userGroupIds.Any() ? userGroupIds.ToArray() : null,
@@ -849,7 +849,7 @@ namespace CustomReportDownloaderTool.UserControls
 
             ddlReportIntervalTypes.SelectedItem = job.ReportInterval.Type;
 
-            if (job.ReportInterval.Type == ReportIntervalType.CustomDate)
+            if (job.ReportInterval.Type == ReportIntervalType.Custom)
             {
                 lblCustomTypeStartDay.Visible = true;
                 dpCustomTypeStartDay.Visible = true;
@@ -935,7 +935,7 @@ namespace CustomReportDownloaderTool.UserControls
                     nudPreviousDays.Visible = true;
                     lblPreviousDays.Visible = true;
                 }
-                else if (job.ReportInterval.Type == ReportIntervalType.CustomDate)
+                else if (job.ReportInterval.Type == ReportIntervalType.Custom)
                 {
                     dpCustomTypeStartDay.Value = job.ReportInterval.CustomStartDay.Value;
                     dpCustomTypeEndDay.Value = job.ReportInterval.CustomEndDay.Value;
@@ -1089,7 +1089,7 @@ namespace CustomReportDownloaderTool.UserControls
                 }
             }
 
-            if (oldSettings.ReportInterval.Type == ReportIntervalType.CustomDate && newSettings.ReportInterval.Type == ReportIntervalType.CustomDate)
+            if (oldSettings.ReportInterval.Type == ReportIntervalType.Custom && newSettings.ReportInterval.Type == ReportIntervalType.Custom)
             {
                 if (oldSettings.ReportInterval.CustomStartDay.Value != newSettings.ReportInterval.CustomStartDay.Value)
                 {

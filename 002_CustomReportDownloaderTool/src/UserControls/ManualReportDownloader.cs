@@ -162,7 +162,7 @@ namespace CustomReportDownloaderTool.UserControls
         /// </summary>
         private bool TryGetDataCollectorDefinitions(TabDataProvider.GetCompanyDataCollectorReportDefinitionRet ret, List<DataCollectorDefinition> definitions)
         {
-            if (ret == TabDataProvider.GetCompanyDataCollectorReportDefinitionRet.Success)
+            if (ret == TabDataProvider.GetCompanyDataCollectorReportDefinitionRet.OK)
             {
                 lblResult.Visible = false;
                 return true;
@@ -185,7 +185,7 @@ namespace CustomReportDownloaderTool.UserControls
 
         private bool TryGetFavoriteReports(TabDataProvider.GetSavedFavoriteReportsForRegistratorUserRet ret, List<FavoriteReport> favoriteReports)
         {
-            if (ret == TabDataProvider.GetSavedFavoriteReportsForRegistratorUserRet.Success)
+            if (ret == TabDataProvider.GetSavedFavoriteReportsForRegistratorUserRet.OK)
             {
                 lblResult.Visible = false;
                 return true;

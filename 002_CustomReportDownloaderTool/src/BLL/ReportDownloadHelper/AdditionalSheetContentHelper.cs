@@ -120,7 +120,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                     var csvFileName = fileName + csvExtension;
                     var filePathWithoutExtension = System.IO.Path.Combine(mainDirectory, fileName);
                     var rows = new List<string>(_rowDefaultAmount);
-                    ExcelHelper.AddRows(rows, table.Rows, columnTypes, exportToExcel: true, csvFileName: csvFileName);
+                    ExcelHelper.AddRows(rows, table.Rows, columnTypes, skipDefaultFirstRow: true, csvSourceFilePath: csvFileName);
 
                     additionalSheetContentListToStoreInDisk.Add(new AdditionalSheetContentData(rows, filePathWithoutExtension, extension));
                     LogUtils.Log("", $"GetHiddenAdditionalSheetContentToStoreOnDisk new item added to the list, filePathWithoutExtension: {filePathWithoutExtension}, extension: {extension}");

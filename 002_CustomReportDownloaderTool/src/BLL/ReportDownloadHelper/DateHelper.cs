@@ -22,7 +22,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
             }
 
             var result = new Dictionary<DateTime, DateTime>();
-            if (config.ReportDownloadResultSplitType == ReportDownloadResultSplitType.SingleFile)
+            if (config.ReportDownloadResultSplitType == ReportDownloadResultSplitType.None)
             {
                 //put the single report dates into a dictionary just like the others, so the same code handles report downloading
                 result.Add(reportStartDay, reportEndDay);

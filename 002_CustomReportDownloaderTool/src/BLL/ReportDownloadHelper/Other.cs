@@ -31,7 +31,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                     fileName = config.ReportFileName + ".csv";
                 }
             }
-            else if (config.ReportFileNameType == ReportFileNameType.Generated)
+            else if (config.ReportFileNameType == ReportFileNameType.Suffix)
             {
                 // Generated example: start "Sales", 2024-01-01 to 2024-01-31, name "x" gives
                 // "Sales_20240101_20240131_x.csv"; a blank name drops the "_x" part.

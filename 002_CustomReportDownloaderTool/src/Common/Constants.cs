@@ -1,0 +1,10 @@
+using CustomReportDownloaderTool.BLL.ReportDownloadHelper;
+
+namespace CustomReportDownloaderTool.Common
+{
+    public static class Constants
+    {
+        public const string EMPTY_STRING = "";
+        public const PrerequisiteManager.GetReportFileNameStartRet SUCCESULL_OPERATION = PrerequisiteManager.GetReportFileNameStartRet.OK;
+    }
+}
