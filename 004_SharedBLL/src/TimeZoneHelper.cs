@@ -18,12 +18,14 @@ namespace SharedBLL
         {
             var localNow = GetLocalNow(tzi);
 
-            // Negative settings are moved into the 0..1439 range one day at a time, shifting "now"
-            // back a day for each step so the comparison below still lines up.
+            // Negative settings are moved into the 0..1439 range one day at a time. The boundary
+            // moves a day later, so "now" moves a day later too for each step and the comparison
+            // below still lines up. Example: -60 (23:00 of the day before) at 12:00 on the 10th
+            // gives the 10th.
             while (endOfDayInMinutes < 0)
             {
                 endOfDayInMinutes += 1440; //add the minutes of one day
-                localNow = localNow.AddDays(-1);
+                localNow = localNow.AddDays(1);
             }
 
             var localWorkDayStart = GetLocalWorkDayStart(localNow.Date, endOfDayInMinutes, tzi);
