@@ -100,7 +100,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
             }
             // Line breaks are flattened after quoting so one report row always stays one CSV line;
             // CRLF goes first so it becomes one space, not two.
-            cellContentForExcel = cellContentForExcel.Replace(Environment.NewLine, " ");
+            cellContentForExcel = cellContentForExcel.Replace("\r\n", " ");
             cellContentForExcel = cellContentForExcel.Replace("\n", " ");
             // Every cell except the first is prefixed with the delimiter, giving no leading or
             // trailing semicolon.
