@@ -70,7 +70,7 @@ namespace CustomReportDownloaderService
                 // that month is skipped.
                 if (schedule.DayOfMonth != DateTime.Now.Day)
                 {
-                    LogUtils.Log("", $"Skipping timer: DailyReportDownloadTime - Target day is different from current day - TargetDay {schedule.StartTime.ToString()}, Today: {DateTime.Now.DayOfWeek.ToString()}", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
+                    LogUtils.Log("", $"Skipping timer: DailyReportDownloadTime - Target day is different from current day - TargetDay {schedule.DayOfMonth}, Today: {DateTime.Now.Day}", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
                     ResetTimer();
                     return;
                 }

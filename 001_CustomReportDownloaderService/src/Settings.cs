@@ -4,6 +4,7 @@ using GenericFramework;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 
 namespace CustomReportDownloaderService
@@ -37,11 +38,10 @@ namespace CustomReportDownloaderService
 
             // The config is opened by the service executable's path under the base directory, so
             // it must sit next to the exe regardless of the working directory.
-            string configFilePath = AppDomain.CurrentDomain.BaseDirectory + "CustomReportDownloaderService.exe";
+            string configFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CustomReportDownloaderService.exe");
             Configuration configFile = ConfigurationManager.OpenExeConfiguration(configFilePath);
-            // A present but malformed AuthCode makes the Guid constructor throw here instead of
-            // reaching the validation below.
-            AuthCode = configFile.AppSettings.Settings.AllKeys.Contains("AuthCode") ? new Guid(configFile.AppSettings.Settings["AuthCode"].Value) : Guid.Empty;
+            Guid authCode;
+            AuthCode = configFile.AppSettings.Settings.AllKeys.Contains("AuthCode") && Guid.TryParse(configFile.AppSettings.Settings["AuthCode"].Value, out authCode) ? authCode : Guid.Empty;
             ApiAddress = configFile.AppSettings.Settings.AllKeys.Contains("ApiAddress") ? configFile.AppSettings.Settings["ApiAddress"].Value : "";
             RestApiAddress = configFile.AppSettings.Settings.AllKeys.Contains("RestApiAddress") ? configFile.AppSettings.Settings["RestApiAddress"].Value : "";
             ServiceName = configFile.AppSettings.Settings.AllKeys.Contains("ServiceName") ? configFile.AppSettings.Settings["ServiceName"].Value : "";

@@ -3,6 +3,7 @@ using GenericFramework;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace CustomReportDownloaderTool.BLL {
@@ -19,7 +20,7 @@ namespace CustomReportDownloaderTool.BLL {
                 LogUtils.Log("", "Trying to load ServiceCon fig.xml" +JsonConvert.SerializeObject(config));
                 // The config path is tied to the application's base directory, not the working
                 // directory.
-                var xmlPath = AppDomain.CurrentDomain.BaseDirectory + "ServiceConfig.xml";
+                var xmlPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServiceConfig.xml");
                 config = XmlPersistenceManager.LoadFromFile<List<Job>>(xmlPath, SerializerType.XmlDataContract);
 
                 LogUtils.Log("", "ServiceConfig.xml loaded as: " + JsonConvert.SerializeObject(config));

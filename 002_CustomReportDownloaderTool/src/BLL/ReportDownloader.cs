@@ -271,7 +271,7 @@ namespace CustomReportDownloaderTool.BLL
             byte[] reportArray = null;
             try
             {
-                reportArray = ApiDownloadHelper.GetReportFromRestApi(_currentHttpRequest, _authCode, _config, _restApiAddress, utcStartDate, utcEndDate, workerIds, RaiseUpdateProgressEvent);
+                reportArray = ApiDownloadHelper.GetReportFromRestApi(ref _currentHttpRequest, _authCode, _config, _restApiAddress, utcStartDate, utcEndDate, workerIds, RaiseUpdateProgressEvent);
             }
             catch (Exception e)
             {
@@ -339,6 +339,13 @@ namespace CustomReportDownloaderTool.BLL
 
         private bool GetWorkIdLists(out List<List<int>> userIdList)
         {
+            // A favourite report runs over its own users, so it is fetched once, not per batch.
+            if (_config.IsFavouriteReport)
+            {
+                userIdList = new List<List<int>> { new List<int>() };
+                _maxIteration = 1;
+                return true;
+            }
             if (!ReportDownloadHelper.OrganizationHierarchyHelper.GetWorkIdLists(_authCode, _apiUrl, _config, out userIdList))
             {
                 RaiseEvent(ReportDownloadStatus.GetUsersFailed, 1, false);

@@ -1015,6 +1015,11 @@ namespace CustomReportDownloaderTool.UserControls
                 return true;
             }
 
+            if (oldSettings.FavoriteReportId != newSettings.FavoriteReportId)
+            {
+                return true;
+            }
+
             if (oldSettings.ReportDownloadSchedule.GetType() != newSettings.ReportDownloadSchedule.GetType())
             {
                 return true;
@@ -1133,6 +1138,11 @@ namespace CustomReportDownloaderTool.UserControls
             }
 
             if (oldSettings.ReportDownloadResultSplitType != newSettings.ReportDownloadResultSplitType)
+            {
+                return true;
+            }
+
+            if (oldSettings.IsServerSideCompressionRequired != newSettings.IsServerSideCompressionRequired)
             {
                 return true;
             }

@@ -25,6 +25,9 @@ namespace CustomReportDownloaderTool.UserControls
         public ManualReportDownloader()
         {
             InitializeComponent();
+            // Keeps the custom report inputs within the panel's width; Mono's flow layout would
+            // otherwise lay the auto-sized wrapper out in one row, beyond the window.
+            flpCustomReportWrapper.MaximumSize = new Size(flowLayoutPanel1.Width, 0);
             AddEventHandlers();
         }
 

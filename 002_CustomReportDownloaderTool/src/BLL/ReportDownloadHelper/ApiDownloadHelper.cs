@@ -14,7 +14,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
     /// </summary>
     public static class ApiDownloadHelper
     {
-        public static byte[] GetReportFromRestApi(HttpWebRequest httpWebRequest, Guid authCode, Job config,
+        public static byte[] GetReportFromRestApi(ref HttpWebRequest httpWebRequest, Guid authCode, Job config,
             string apiAddress, DateTime utcStartDate, DateTime utcEndDate,
             List<int> workerIds, Action<decimal> updateProgressBarCallback)
         {
