@@ -16,6 +16,10 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using Xunit;
 
+// The tests share the output folder's files, and Mono's Windows Forms is not safe to drive from
+// several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class ToolTests
 {
     const string AuthCode = "3f2504e0-4f89-11d3-9a0c-0305e82c3301";
