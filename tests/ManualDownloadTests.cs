@@ -142,16 +142,22 @@ public class ManualDownloadTests : IDisposable
         job.ReportDownloadResultSplitType = ReportDownloadResultSplitType.Daily;
         job.IsServerSideCompressionRequired = true;
         using (var standIn = new WorktrackerStandIn())
+        {
             Download(standIn, job);
+            Download(standIn, job);
+        }
 
-        // Users 13, then 11 and 12 of group 2 and its subgroup, one request each.
+        // Downloaded twice: users 13, then 11 and 12 of group 2 and its subgroup, one request each.
         Assert.Equal(new[] { RecordsHeader, "11;Anna Nagy;2025.11.02 08:00:00.0000000;07:30:00.0000000;Alpha", "12;Bela Kiss;2025.11.02 09:00:00.0000000;06:45:30.0000000;\"Beta \"\"core\"\"\"" },
             Lines("Work summary_20251102_20251102.csv"));
         Assert.Equal(new[] { RecordsHeader, "13;\"Cili Toth; sales\";2025.11.03 10:00:00.0000000;04:00:00.0000000;Customers", "11;Anna Nagy;2025.11.03 08:15:00.0000000;08:00:00.0000000;Alpha" },
             Lines("Work summary_20251103_20251103.csv"));
         Assert.Equal(new[] { RecordsHeader, "12;Bela Kiss;2025.11.04 07:30:00.0000000;08:30:00.0000000;Beta" },
             Lines("Work summary_20251104_20251104.csv"));
-        Assert.Equal("Report data: Work summary_20251103_20251103.csv", Lines("Work summary_20251103_20251103.txt")[0]);
+        // The hidden sheet of the last batch, once.
+        var note = Lines("Work summary_20251103_20251103.txt");
+        Assert.Equal(new[] { "Report data: Work summary_20251103_20251103.csv", "Users: 12", "Records: 0" }, new[] { note[0], note[2], note[3] });
+        Assert.Equal(4, note.Length);
         Assert.Contains(ReportDownloadStatus.DecompressionInProgress, statuses);
         Assert.Equal(ReportDownloadStatus.DownloadSucceeded, statuses.Last());
     }
@@ -280,5 +286,27 @@ public class ManualDownloadTests : IDisposable
 
         Assert.Equal(ReportDownloadStatus.ManuallyCancelled, statuses.Last());
         Assert.False(File.Exists(Path.Combine(output, "Work records_20251101_20251130.csv")));
+    }
+
+    [Fact]
+    public void Download_StoppedWhileWaitingToRetry_StopsAtOnce()
+    {
+        var job = CustomJob(1, "Records", Custom(11, 1, 30));
+        job.UserLimitPerRequest = 0;
+        using (var standIn = new WorktrackerStandIn())
+        {
+            // Nothing listens at the REST address, so the download waits a minute before its retry.
+            var downloader = Downloader(standIn.AuthCode, standIn.ApiAddress, $"http://127.0.0.1:{WorktrackerStandIn.FreePort()}/restapi/", job);
+            var download = new Thread(downloader.Start);
+            download.Start();
+            var end = DateTime.Now.AddSeconds(30);
+            while (!statuses.ToArray().Contains(ReportDownloadStatus.FailedRetryGetReport) && DateTime.Now < end)
+                Thread.Sleep(20);
+            downloader.Stop();
+
+            Assert.True(download.Join(3000));
+        }
+
+        Assert.Equal(ReportDownloadStatus.ManuallyCancelled, statuses.Last());
     }
 }

@@ -217,6 +217,40 @@ public class ServiceTests
     }
 
     [Fact]
+    public void J10_StopDuringADownloadEndsItAndNothingFollows()
+    {
+        var reports = Path.Combine(Path.GetTempPath(), "crd-stop-" + Guid.NewGuid().ToString("N"));
+        var job = NewJob(new ReportDownloadSchedulePerMinute { StartIntervalInMinutes = 1 }, reports);
+        job.SheetName = "Records";
+        // The report would arrive 6 s after its request.
+        using (var standIn = new WorktrackerStandIn(delay: 3000))
+        {
+            Settings.AuthCode = standIn.AuthCode;
+            Settings.ApiAddress = standIn.ApiAddress;
+            Settings.RestApiAddress = standIn.RestApiAddress;
+            try
+            {
+                var manager = new PeriodicManager(job);
+                // The folder is made just before the request.
+                Assert.True(WaitFor(() => Directory.Exists(reports), 30));
+                Thread.Sleep(1000);
+                var stopping = DateTime.Now;
+                manager.Stop();
+
+                Assert.True(DateTime.Now - stopping < TimeSpan.FromSeconds(3));
+                Thread.Sleep(8000);
+                Assert.Empty(Directory.GetFiles(reports));
+            }
+            finally
+            {
+                Settings.AuthCode = Guid.Empty;
+                Settings.ApiAddress = Settings.RestApiAddress = null;
+            }
+        }
+        Directory.Delete(reports, true);
+    }
+
+    [Fact]
     public void J10_PerMinuteJobRunsAtOnceThenOnlyAfterItsInterval()
     {
         var manager = Start(new ReportDownloadSchedulePerMinute { StartIntervalInMinutes = 2 });

@@ -1,7 +1,6 @@
 using CustomReportDownloaderTool.BLL;
 using CustomReportDownloaderTool.DomainModel;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace CustomReportDownloaderService
 {
@@ -13,18 +12,17 @@ namespace CustomReportDownloaderService
 
         protected override void ExecuteOnTimer(CancellationToken token)
         {
-            // The download runs on a pool thread, so the execution lock and running flag are
-            // released as soon as the task is queued, not when the download finishes.
-            Task.Run(() =>
-            {
-                // The two trailing arguments are passed as null.
-                ReportDownloader reportDownloader = new ReportDownloader(Settings.AuthCode,
-                    Settings.ApiAddress,
-                    Settings.RestApiAddress,
-                    Job, null, null);
+            // The download runs on the timer's thread, so the execution lock and running flag hold
+            // until it ends; the manager's stop reaches it through the token.
+            ReportDownloader reportDownloader = new ReportDownloader(Settings.AuthCode,
+                Settings.ApiAddress,
+                Settings.RestApiAddress,
+                Job, new CancellationTokenSource(), null);
 
+            using (token.Register(reportDownloader.Stop))
+            {
                 reportDownloader.Start();
-            });
+            }
         }
     }
 }

@@ -53,8 +53,6 @@ namespace CustomReportDownloaderService
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             LogUtils.Log("", $"Timer evaluation", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
-            // This flag is set and cleared around a call that only queues work, so it is rarely
-            // true here.
             if (IsTimerExecutionRunning)
             {
                 LogUtils.Log("", $"Skipping timer: already running", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);

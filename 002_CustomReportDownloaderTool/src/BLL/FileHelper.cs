@@ -7,16 +7,16 @@ using GenericFramework;
 namespace CustomReportDownloaderTool.BLL {
     public static class FileHelper {
         /// <summary>
-        /// Appends to any existing file; callers wanting a fresh file must delete it first. Returns
-        /// false and logs instead of throwing.
+        /// Appends to any existing file unless append is false; callers wanting a fresh file must
+        /// delete it first or pass false. Returns false and logs instead of throwing.
         /// </summary>
-        public static bool TrySaveFileToDisk(List<string> rows, string filePath) {
+        public static bool TrySaveFileToDisk(List<string> rows, string filePath, bool append = true) {
             try {
                 // UTF-8 without a byte order mark, so appended chunks add no marker bytes
                 // mid-file.
                 var encodingWithNoBom = new System.Text.UTF8Encoding(false);
                 LogUtils.Log("", "SaveFileToDisk started at: " + filePath);
-                using (StreamWriter file = new StreamWriter(filePath, true, encodingWithNoBom)) {
+                using (StreamWriter file = new StreamWriter(filePath, append, encodingWithNoBom)) {
                     foreach (var row in rows) {
                         file.WriteLine(row);
                     }

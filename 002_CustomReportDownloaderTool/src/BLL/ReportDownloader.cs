@@ -232,7 +232,8 @@ namespace CustomReportDownloaderTool.BLL
                 if (success != GetDataCollectorReportRet.OK)
                 {
                     RaiseEvent(ReportDownloadStatus.FailedRetryGetReport, tryCount, true);
-                    Thread.Sleep(retryWait);
+                    // A stop ends the wait at once.
+                    (_cancellationTokenSource?.Token ?? CancellationToken.None).WaitHandle.WaitOne(retryWait);
                 }
 
                 LogUtils.Log("", $"TryGetDataCollectorReport try count: {tryCount}, isSuccessful: {isSuccessful}");

@@ -46,8 +46,9 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                     //if there is only one such file, do not append number suffixes to the file names, if there are more than one hidden additional sheet, 
                     //these files are appended number suffixes
                     var filePath = (hiddenAdditionalSheetsContent.Count == 1 ? f.FilePathWithoutExtension : $"{f.FilePathWithoutExtension}_{(i + 1)}") + f.Extension;
-                    // Save failures here are ignored and do not stop the main download.
-                    FileHelper.TrySaveFileToDisk(f.Rows, filePath);
+                    // Save failures here are ignored and do not stop the main download. Each batch
+                    // and run writes the file afresh, so it holds one copy of the sheet.
+                    FileHelper.TrySaveFileToDisk(f.Rows, filePath, false);
                 }
             }
         }
