@@ -234,10 +234,19 @@ public class ServiceTests
                 // The folder is made just before the request.
                 Assert.True(WaitFor(() => Directory.Exists(reports), 30));
                 Thread.Sleep(1000);
+                // A check once the interval has passed, while the download still runs, starts no
+                // second download.
+                typeof(PeriodicManagerBase).GetField("LastTimerExecutionDate", Private).SetValue(manager, DateTime.Now.AddMinutes(-2));
+                var lastRun = LastRun(manager);
+                var check = new Thread(() => Check(manager));
+                check.Start();
+                Thread.Sleep(500);
                 var stopping = DateTime.Now;
                 manager.Stop();
 
                 Assert.True(DateTime.Now - stopping < TimeSpan.FromSeconds(3));
+                Assert.True(check.Join(3000));
+                Assert.Equal(lastRun, LastRun(manager));
                 Thread.Sleep(8000);
                 Assert.Empty(Directory.GetFiles(reports));
             }
