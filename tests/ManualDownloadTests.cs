@@ -11,6 +11,7 @@ using CustomReportDownloaderTool.BLL;
 using CustomReportDownloaderTool.DomainModel;
 using CustomReportDownloaderTool.UserControls;
 using GenericFramework;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using ComboItem = CustomReportDownloaderTool.ViewModel.ComboItem;
 using ToolSettings = CustomReportDownloaderTool.Settings;
@@ -114,6 +115,38 @@ public class ManualDownloadTests : IDisposable
             Find<ComboBox>(tab, "ddlTargetTypes").SelectedValue = (int)TargetType.FavoriteReport;
             Assert.Equal(new[] { "Attendance (standard report)", "Development in November" }, reports.Items.Cast<ComboItem>().Select(item => item.Text));
         }
+    }
+
+    // One empty list still loads the tab: no definitions and nothing saved yet, or a saved
+    // favourite report while there are no favourites.
+    [Theory]
+    [InlineData("Definitions", TargetType.FavoriteReport, "Attendance (standard report)")]
+    [InlineData("FavoriteReports", TargetType.CustomReport, "Work records")]
+    public void J4_ManualTabLoadsWithOneEmptyList(string emptyList, TargetType other, string firstOfOther)
+    {
+        var data = JObject.Parse(File.ReadAllText(WorktrackerStandIn.Company));
+        data[emptyList] = new JArray();
+        var dataFile = Path.Combine(Path.GetTempPath(), "crd-company-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(dataFile, data.ToString());
+        var adhocConfig = AppDomain.CurrentDomain.BaseDirectory + "AdhocConfig.xml";
+        File.Delete(adhocConfig);
+        if (other == TargetType.CustomReport)
+        {
+            var saved = CustomJob(0, "Totals", new ReportInterval { Type = ReportIntervalType.Yesterday });
+            saved.FavoriteReportId = 101;
+            XmlPersistenceManager.SaveToFile(adhocConfig, saved, SerializerType.XmlDataContract, true);
+        }
+        using (var standIn = new WorktrackerStandIn(dataFile: dataFile))
+        using (var form = new Form())
+        {
+            var tab = ShowManualTab(form, standIn.AuthCode, standIn.ApiAddress);
+
+            Assert.True(Find<FlowLayoutPanel>(tab, "flowLayoutPanel1").Enabled);
+            Assert.False(Find<Button>(tab, "btnDownloadReport").Enabled);
+            Find<ComboBox>(tab, "ddlTargetTypes").SelectedValue = (int)other;
+            Assert.Equal(firstOfOther, Find<ComboBox>(tab, "ddlReports").Text);
+        }
+        File.Delete(dataFile);
     }
 
     [Theory]

@@ -213,6 +213,9 @@ public class ServiceManagementTests : IDisposable
     [AdministratorFact]
     public void J3_ServicePanel_InstallStartModeLogonAccountUninstall()
     {
+        // The account store's password of nobody: "secret".
+        File.WriteAllText(dir + "shadow", "nobody:$6$crdtest$x5oLtbl4mnPvHLbmn4PbonIvwscbwxrVzCv3.BglHzNIHpc6JQ83YavdYzj4iMCB8Yi5hV379mZ.CwOcegES3/:20228:0:99999:7:::\n");
+        Environment.SetEnvironmentVariable("WINDOWS_SHADOW_FILE", dir + "shadow");
         RunAsTool(() => Tool(form =>
         {
             var panel = Find<ServiceConfigurator>(form, "serviceConfigurator1");
@@ -231,6 +234,10 @@ public class ServiceManagementTests : IDisposable
             Click(panel, "btnServiceCredentialChange");
             Assert.Equal("The provided username/password combination is invalid|" + Color.Red, account.Text + "|" + account.ForeColor);
             Find<TextBox>(panel, "tbServiceUserName").Text = "nobody";
+            Find<TextBox>(panel, "tbServicePassword").Text = "wrong";
+            Click(panel, "btnServiceCredentialChange");
+            Assert.Equal("The provided username/password combination is invalid", account.Text);
+            Find<TextBox>(panel, "tbServicePassword").Text = "secret";
             Click(panel, "btnServiceCredentialChange");
             Assert.Equal("Successfully changed service identity", account.Text);
 
@@ -253,6 +260,34 @@ public class ServiceManagementTests : IDisposable
         }));
         Assert.Equal("", ConfigurationManager.OpenExeConfiguration(dir + "CustomReportDownloaderTool.exe").AppSettings.Settings["ServiceName"].Value);
         Assert.Empty(Directory.GetFiles(store, "*.service"));
+    }
+
+    [AdministratorFact]
+    public void J3_ServiceMarkedForDeletion_StartModeAndAccountChangesFail()
+    {
+        StartWorktracker();
+        Install();
+        XmlPersistenceManager.SaveToFile(dir + "ServiceConfig.xml", new List<Job>(), SerializerType.XmlDataContract, true);
+        RunAsTool(() => Tool(form =>
+        {
+            var automatic = OpenAutomaticTab(form);
+            Click(automatic, "btnRestartService");
+            // Deleted while it runs, it stays until it stops.
+            var sc = Process.Start(new ProcessStartInfo("sc.exe", "delete \"" + Settings.ServiceName + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.Contains("SUCCESS", sc.StandardOutput.ReadToEnd());
+
+            Find<TabControl>(form, "tabControl1").SelectedIndex = 0;
+            var panel = Find<ServiceConfigurator>(form, "serviceConfigurator1");
+            panel.Init();
+            Click(panel, "btnServiceStartAutomatically");
+            Assert.Equal("Something went wrong during changing startup type to automatic", Find<Label>(panel, "serviceModificationResult").Text);
+            Click(panel, "rbServiceLogonLocalSystem");
+            Click(panel, "btnServiceCredentialChange");
+            Assert.Equal("Something went wrong during service identity change", Find<Label>(panel, "serviceCredentialChangeResult").Text);
+            Find<TabControl>(form, "tabControl1").SelectedIndex = 2;
+            Click(automatic, "btnStopService");
+        }));
+        Assert.Empty(Directory.GetFiles(store));
     }
 
     // Fills the form for a new job of the given schedule and saves it.
@@ -440,6 +475,7 @@ public class ServiceManagementTests : IDisposable
             };
             check("Custom", () => Find<TextBox>(tab, "tbJobName").Text = "Renamed");
             check("Custom", () => Find<TextBox>(tab, "tbUserIds").Text = "11");
+            check("Custom", () => Find<TextBox>(tab, "tbUserIds").Text = "11, x");
             check("Custom", () => Find<CheckBox>(tab, "cbFriday").Checked = true);
             check("Custom", () => Find<DateTimePicker>(tab, "dpScheduleWeekly").Value = At(8, 0));
             check("Custom", () => Find<ComboBox>(tab, "ddlReportIntervalTypes").SelectedItem = ReportIntervalType.LastWeek);

@@ -8,16 +8,19 @@ using Xunit;
 
 /// <summary>
 /// The worktracker stand-in (stubs/Worktracker) started for one test on a free loopback port,
-/// serving stubs/Worktracker/company.json; delay is its optional report delay in milliseconds.
+/// serving stubs/Worktracker/company.json or dataFile; delay is its optional report delay in
+/// milliseconds.
 /// </summary>
 public sealed class WorktrackerStandIn : IDisposable
 {
     static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
     readonly Process process;
 
-    public WorktrackerStandIn(int delay = 0)
+    public static readonly string Company = Path.Combine(Root, "stubs", "Worktracker", "company.json");
+
+    public WorktrackerStandIn(int delay = 0, string dataFile = null)
     {
-        var dataFile = Path.Combine(Root, "stubs", "Worktracker", "company.json");
+        dataFile = dataFile ?? Company;
         AuthCode = (Guid)JObject.Parse(File.ReadAllText(dataFile))["AuthCode"];
         var port = FreePort();
         process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Root, "out", "stubs", "Worktracker.exe")}\" {port} \"{dataFile}\" {delay}") { UseShellExecute = false, RedirectStandardOutput = true });

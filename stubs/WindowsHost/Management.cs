@@ -1,8 +1,8 @@
 // Stand-in for WMI's Win32_Service class (System.Management), which Mono does not implement:
-// the instances are the records of ServiceStore. Answers the query by DisplayName, and the
+// the instances are the records of ServiceStore. Answers the query by Name or DisplayName, and the
 // methods ChangeStartMode and Change (the logon account; the password is taken but not kept, as
-// nothing here runs the service under another account). Only the members the tool calls. Not
-// part of the product.
+// nothing here runs the service under another account), which refuse a service marked for
+// deletion as Windows does. Only the members the tool calls. Not part of the product.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,7 +85,8 @@ namespace System.Management
         }
 
         /// <summary>
-        /// ChangeStartMode; its ReturnValue is 0 on success, 21 for an unknown start mode.
+        /// ChangeStartMode; its ReturnValue is 0 on success, 21 for an unknown start mode, 16 for a
+        /// service marked for deletion.
         /// </summary>
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
         {
@@ -98,6 +99,12 @@ namespace System.Management
                 return outParameters;
             }
 
+            if (service.ContainsKey("DeletePending"))
+            {
+                outParameters["ReturnValue"] = 16u;
+                return outParameters;
+            }
+
             service["StartMode"] = StartModes[startMode];
             ServiceStore.Save(service);
             outParameters["ReturnValue"] = 0u;
@@ -106,7 +113,8 @@ namespace System.Management
 
         /// <summary>
         /// Change, with Win32_Service.Change's eleven arguments in their order; only StartName
-        /// (the seventh) is taken, and a null leaves it unchanged. Returns 0.
+        /// (the seventh) is taken, and a null leaves it unchanged. Returns 0, or 16 for a service
+        /// marked for deletion.
         /// </summary>
         public object InvokeMethod(string methodName, object[] args)
         {
@@ -114,6 +122,11 @@ namespace System.Management
             if (methodName != "Change" || args.Length != 11)
             {
                 throw new ArgumentException("Invalid method or parameters: " + methodName);
+            }
+
+            if (service.ContainsKey("DeletePending"))
+            {
+                return 16u;
             }
 
             if (args[6] != null)
@@ -161,20 +174,21 @@ namespace System.Management
         }
 
         /// <summary>
-        /// Answers Select * from Win32_Service where DisplayName="NAME" (quotes and backslashes
-        /// in NAME escaped with a backslash); WQL compares strings without regard to case.
+        /// Answers Select * from Win32_Service where Name="NAME" or DisplayName="NAME" (quotes and
+        /// backslashes in NAME escaped with a backslash); WQL compares strings without regard to
+        /// case.
         /// </summary>
         public ManagementObjectCollection Get()
         {
-            var match = Regex.Match(queryString, @"^\s*select\s+\*\s+from\s+Win32_Service\s+where\s+DisplayName\s*=\s*(['""])((?:\\.|(?!\1).)*)\1\s*$", RegexOptions.IgnoreCase);
+            var match = Regex.Match(queryString, @"^\s*select\s+\*\s+from\s+Win32_Service\s+where\s+(Name|DisplayName)\s*=\s*(['""])((?:\\.|(?!\2).)*)\2\s*$", RegexOptions.IgnoreCase);
             if (!match.Success)
             {
                 throw new ArgumentException("Invalid query: " + queryString);
             }
 
-            var displayName = Regex.Replace(match.Groups[2].Value, @"\\(.)", "$1");
+            var value = Regex.Replace(match.Groups[3].Value, @"\\(.)", "$1");
             return new ManagementObjectCollection(ServiceStore.GetAll()
-                .Where(item => string.Equals(item["DisplayName"], displayName, StringComparison.OrdinalIgnoreCase))
+                .Where(item => string.Equals(item[match.Groups[1].Value], value, StringComparison.OrdinalIgnoreCase))
                 .Select(item => new ManagementObject(item))
                 .ToList());
         }

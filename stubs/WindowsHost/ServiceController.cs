@@ -18,7 +18,7 @@ namespace System.ServiceProcess
         Running = 4
     }
 
-    public class ServiceController
+    public class ServiceController : IDisposable
     {
         public ServiceController(string name)
         {
@@ -94,6 +94,13 @@ namespace System.ServiceProcess
 
                 Thread.Sleep(250);
             }
+        }
+
+        /// <summary>
+        /// Nothing is held open here; the tool disposes its controllers as on Windows.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 

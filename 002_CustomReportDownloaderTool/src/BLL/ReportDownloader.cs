@@ -106,8 +106,10 @@ namespace CustomReportDownloaderTool.BLL
                 }
 
                 // The batches are fetched again for every interval, and _maxIteration is reset to
-                // the batch count each time. Each interval file gets its own header.
+                // the batch count each time. Each interval file gets its own header, and each
+                // interval reports its own missing sheet.
                 _isHeaderAdded = false;
+                _isSheetFound = false;
                 List<List<int>> userIdList;
                 if (!GetWorkIdLists(out userIdList))
                 {
@@ -117,19 +119,18 @@ namespace CustomReportDownloaderTool.BLL
                 for (int i = 0; i < userIdList.Count; i++)
                 {
                     // Batches of one interval all append into the same file; only the first batch
-                    // may write the header row.
+                    // with the sheet writes the header row.
                     _currentIteration = i;
                     //we need umbrella starts end time per umbrella, because if not we get every day report of the employee, if more one branch is defined 
                     if (!DownloadAndStoreReport(reportIntervalDay.Key, reportIntervalDay.Value, filePath, userIdList[i]))
                     {
                         return;
                     }
-                    // Set after each batch, so later batches of this interval skip the header.
-                    _isHeaderAdded = true;
+                    // Set once a batch of this interval found the sheet and wrote the header, so
+                    // later batches of this interval skip it.
+                    _isHeaderAdded = _isSheetFound;
                 }
 
-                // _isSheetFound is never reset, so once any batch found the sheet, later intervals
-                // without it raise no SheetDoesNotExist event.
                 if (!_isSheetFound)
                 {
                     LogUtils.Log("", "DownloadAndSaveReport sheet does not exits with name: " + _config.SheetName);

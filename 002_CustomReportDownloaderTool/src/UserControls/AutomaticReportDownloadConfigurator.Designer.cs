@@ -168,6 +168,8 @@ namespace CustomReportDownloaderTool.UserControls
                 if (!definitions.Any() && !favoriteReports.Any())
                 {
                     lblResult.Text = "There are no custom report definitions and favorite reports assigned";
+                    lblResult.Visible = true;
+                    progressBar1.Visible = false;
 
                     return;
                 }
@@ -414,7 +416,9 @@ namespace CustomReportDownloaderTool.UserControls
 
         private void flowLayoutPanel3_VisibleChanged(object sender, EventArgs e)
         {
-            BeginInit();
+            // Once loaded, showing the panel again keeps the form as it is.
+            if (!IsInitFinished)
+                BeginInit();
         }
 
         private void tbJobName_TextChanged(object sender, EventArgs e)
@@ -504,19 +508,21 @@ namespace CustomReportDownloaderTool.UserControls
 
             try
             {
-                var service = new System.ServiceProcess.ServiceController(Settings.ServiceName);
-                var timeoutTimeSpan = TimeSpan.FromMilliseconds(timeout);
-
-                if (service.Status != System.ServiceProcess.ServiceControllerStatus.Stopped
-                    && service.Status != System.ServiceProcess.ServiceControllerStatus.StopPending)
+                using (var service = new System.ServiceProcess.ServiceController(Settings.ServiceName))
                 {
-                    service.Stop();
+                    var timeoutTimeSpan = TimeSpan.FromMilliseconds(timeout);
+
+                    if (service.Status != System.ServiceProcess.ServiceControllerStatus.Stopped
+                        && service.Status != System.ServiceProcess.ServiceControllerStatus.StopPending)
+                    {
+                        service.Stop();
+                    }
+
+                    service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, timeoutTimeSpan);
+
+                    service.Start();
+                    service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, timeoutTimeSpan);
                 }
-
-                service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, timeoutTimeSpan);
-
-                service.Start();
-                service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, timeoutTimeSpan);
             }
             catch (Exception se)
             {
@@ -830,7 +836,7 @@ namespace CustomReportDownloaderTool.UserControls
             {
                 if (!AllFavoriteReports.ContainsKey(job.FavoriteReportId))
                 {
-                    job.FavoriteReportId = AllFavoriteReports.First().Value.Id;
+                    job.FavoriteReportId = AllFavoriteReports.Keys.FirstOrDefault();
                 }
 
                 ddlTargetTypes.SelectedValue = (int) TargetType.FavoriteReport;
@@ -840,7 +846,7 @@ namespace CustomReportDownloaderTool.UserControls
             {
                 if (!AllDefinitions.ContainsKey(job.ReportDefinitionId))
                 {
-                    job.ReportDefinitionId = AllDefinitions.First().Value.Id;
+                    job.ReportDefinitionId = AllDefinitions.Keys.FirstOrDefault();
                 }
 
                 ddlTargetTypes.SelectedValue = (int) TargetType.CustomReport;
@@ -980,6 +986,12 @@ namespace CustomReportDownloaderTool.UserControls
             if (!Jobs.ContainsKey(PreviouslySelectedJobId))
             {
                 return false;
+            }
+
+            // Ids that do not parse are an unsaved change, and GetJobDataFromUI cannot read them.
+            if (!AreUserIdsValid() || !IsAutomaticUserGroupIdsValid())
+            {
+                return true;
             }
 
             var oldSettings = Jobs[PreviouslySelectedJobId];
@@ -1273,16 +1285,18 @@ namespace CustomReportDownloaderTool.UserControls
 
             try
             {
-                var service = new System.ServiceProcess.ServiceController(Settings.ServiceName);
-                var timeoutTimeSpan = TimeSpan.FromMilliseconds(timeout);
-
-                if (service.Status != System.ServiceProcess.ServiceControllerStatus.Stopped 
-                    && service.Status != System.ServiceProcess.ServiceControllerStatus.StopPending)
+                using (var service = new System.ServiceProcess.ServiceController(Settings.ServiceName))
                 {
-                    service.Stop();
-                }
+                    var timeoutTimeSpan = TimeSpan.FromMilliseconds(timeout);
 
-                service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, timeoutTimeSpan);
+                    if (service.Status != System.ServiceProcess.ServiceControllerStatus.Stopped 
+                        && service.Status != System.ServiceProcess.ServiceControllerStatus.StopPending)
+                    {
+                        service.Stop();
+                    }
+
+                    service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, timeoutTimeSpan);
+                }
             }
             catch (Exception se)
             {

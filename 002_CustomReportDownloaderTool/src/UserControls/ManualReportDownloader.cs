@@ -215,7 +215,7 @@ namespace CustomReportDownloaderTool.UserControls
 
             if (!JobManager.TryGetManualReportDownloadSettings(out job))
             {
-                job = GetDefaultManualReportDownloadSettings(AllDefinitions.First().Key);
+                job = GetDefaultManualReportDownloadSettings(AllDefinitions.Keys.FirstOrDefault());
                 JobManager.SaveManualReportDownloadSettings(job);
                 btnDownloadReport.Enabled = false;
             }
@@ -246,7 +246,7 @@ namespace CustomReportDownloaderTool.UserControls
                 //If the definition / favorite report is not exist anymore
                 if (!AllFavoriteReports.ContainsKey(job.FavoriteReportId))
                 {
-                    job.FavoriteReportId = AllFavoriteReports.First().Value.Id;
+                    job.FavoriteReportId = AllFavoriteReports.Keys.FirstOrDefault();
                 }
                 // Changing the target type rebinds ddlReports and resets its selection, so the
                 // target type has to be set before ddlReports.SelectedValue. The substituted Id
@@ -259,7 +259,7 @@ namespace CustomReportDownloaderTool.UserControls
                 //If the definition / favorite report is not exist anymore
                 if (!AllDefinitions.ContainsKey(job.ReportDefinitionId))
                 {
-                    job.ReportDefinitionId = AllDefinitions.First().Value.Id;
+                    job.ReportDefinitionId = AllDefinitions.Keys.FirstOrDefault();
                 }
                 ddlTargetTypes.SelectedValue = (int)TargetType.CustomReport;
                 ddlReports.SelectedValue = job.ReportDefinitionId;
@@ -767,6 +767,10 @@ namespace CustomReportDownloaderTool.UserControls
             // This rule applies whatever interval is selected, even while the date pickers are
             // hidden.
             if (dpCustomTypeStartDay.Value > dpCustomTypeEndDay.Value)
+            {
+                valid = false;
+            }
+            if (rbUseFixName.Checked && (string.IsNullOrWhiteSpace(tbFileName.Text) || cbSplitResultInDailyFiles.Checked))
             {
                 valid = false;
             }

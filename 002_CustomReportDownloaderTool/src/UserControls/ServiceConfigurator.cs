@@ -87,7 +87,7 @@ namespace CustomReportDownloaderTool.UserControls
 
                         // The name is escaped so that quotes or backslashes in it stay inside the
                         // WQL string literal.
-                        string query = "Select * from Win32_Service where DisplayName=\"" + EscapeWql(Settings.ServiceName) + "\"";
+                        string query = "Select * from Win32_Service where Name=\"" + EscapeWql(Settings.ServiceName) + "\"";
 
                         LogUtils.Log("", "wmi start");
                         ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
@@ -493,9 +493,9 @@ namespace CustomReportDownloaderTool.UserControls
 
             serviceModificationResult.Visible = true;
 
-            // After a successful uninstall the buttons swap: Install is enabled, and Uninstall and
-            // the startup button are disabled.
-            btnServiceInstall.Enabled = isSuccessfulUninstall;
+            // After a successful uninstall Uninstall and the startup button are disabled; Install
+            // waits, as in Init, until a service name is saved again.
+            btnServiceInstall.Enabled = isSuccessfulUninstall && !string.IsNullOrWhiteSpace(Settings.ServiceName);
             btnServiceUninstall.Enabled = !isSuccessfulUninstall;
             btnServiceStartAutomatically.Enabled = !isSuccessfulUninstall;
 
@@ -527,7 +527,9 @@ namespace CustomReportDownloaderTool.UserControls
 
                 // Execute the method and obtain the return values.
                 ManagementBaseObject outParams = service.InvokeMethod("ChangeStartMode", inParams, null);
-                LogUtils.Log("", "Service process start automatically managementobject end");
+                // A refusal (access denied, say) comes back as a nonzero ReturnValue.
+                isSuccessfulUninstall = Convert.ToUInt32(outParams["ReturnValue"]) == 0;
+                LogUtils.Log("", "Service process start automatically managementobject end, return value: " + outParams["ReturnValue"]);
             }
             catch (Exception ex)
             {
@@ -563,20 +565,22 @@ namespace CustomReportDownloaderTool.UserControls
             var isValidAccount = false;
             btnServiceCredentialChange.Enabled = false;
 
-            // For a custom account, a domain context is tried first. If building it throws, a
-            // machine context with the same credentials is tried. Either one succeeding counts as
-            // valid.
+            // For a custom account, a domain context is tried first. If building it throws or the
+            // credentials do not validate there, a machine context with the same credentials is
+            // tried. Either one validating them counts as valid.
             if (rbServiceLogonCustomAccount.Checked)
             {
                 try
                 {
                     LogUtils.Log("", "Validate credentials as Domain start");
-                    PrincipalSearcher ps = new PrincipalSearcher(
-                        new UserPrincipal(new PrincipalContext(ContextType.Domain, null, tbServiceUserName.Text,
-                            tbServicePassword.Text)));
-
-                    isValidAccount = true;
-                    LogUtils.Log("", "Validate credentials as Domain succeeded");
+                    using (var context = new PrincipalContext(ContextType.Domain, null, tbServiceUserName.Text,
+                            tbServicePassword.Text))
+                    using (PrincipalSearcher ps = new PrincipalSearcher(new UserPrincipal(context)))
+                    {
+                        // Building the context does not check the password; this does.
+                        isValidAccount = context.ValidateCredentials(tbServiceUserName.Text, tbServicePassword.Text);
+                    }
+                    LogUtils.Log("", "Validate credentials as Domain ended, valid: " + isValidAccount);
                 }
                 catch
                 {
@@ -588,12 +592,13 @@ namespace CustomReportDownloaderTool.UserControls
                     try
                     {
                         LogUtils.Log("", "Validate credentials as Machine start");
-                        PrincipalSearcher ps = new PrincipalSearcher(
-                            new UserPrincipal(new PrincipalContext(ContextType.Machine, null, tbServiceUserName.Text,
-                                tbServicePassword.Text)));
-
-                        isValidAccount = true;
-                        LogUtils.Log("", "Validate credentials as Machine succeeded");
+                        using (var context = new PrincipalContext(ContextType.Machine, null, tbServiceUserName.Text,
+                                tbServicePassword.Text))
+                        using (PrincipalSearcher ps = new PrincipalSearcher(new UserPrincipal(context)))
+                        {
+                            isValidAccount = context.ValidateCredentials(tbServiceUserName.Text, tbServicePassword.Text);
+                        }
+                        LogUtils.Log("", "Validate credentials as Machine ended, valid: " + isValidAccount);
                     }
                     catch
                     {
@@ -630,7 +635,7 @@ namespace CustomReportDownloaderTool.UserControls
                     // ServiceDependencies. A null leaves that setting unchanged, so only slots 7
                     // and 8 (account and password) are sent. LocalSystem is paired with an empty
                     // password.
-                    service.InvokeMethod("Change",
+                    var returnValue = service.InvokeMethod("Change",
                         new object[]
                         {
                         null, null, null, null, null, null,
@@ -638,6 +643,8 @@ namespace CustomReportDownloaderTool.UserControls
                         (rbServiceLogonLocalSystem.Checked ? "" : tbServicePassword.Text),
                         null, null, null
                         });
+                    // A refusal comes back as a nonzero return value.
+                    isSuccessfulUpdate = Convert.ToUInt32(returnValue) == 0;
                 }
 
                 LogUtils.Log("", "Change credentials, managementobject end");
@@ -784,6 +791,7 @@ namespace CustomReportDownloaderTool.UserControls
             process.WaitForExit();
 
             output = stdOutput.ToString();
+            process.Dispose();
         }
 
         /// <summary>
