@@ -264,6 +264,8 @@ public class GenericFrameworkTests
 
         Assert.Equal("Arvizturo tukorfurogep", "Árvíztűrő tükörfúrógép".RemoveDiacritics());
         Assert.Equal("ab\tc", "a\u0001b\tc\uFFFF".RemoveInvalidXmlChars());
+        // A character outside the basic plane (a surrogate pair) stays; a lone half does not.
+        Assert.Equal("a\U0001F600b", "a\U0001F600\u0001b\uD83D".RemoveInvalidXmlChars());
         Assert.Equal(2, ((TimeSpan?)TimeSpan.FromSeconds(150)).GetTotalMinutes());
         Assert.Null(((TimeSpan?)null).GetTotalMinutes());
 
@@ -328,6 +330,13 @@ public class GenericFrameworkTests
         Assert.Equal("http://127.0.0.1/app/", context.GetApplicationUrl());
         Assert.Equal("http://127.0.0.1/app/", new HttpContextWrapper(context).GetApplicationUrl());
         Assert.Equal("", ((HttpContext)null).GetApplicationUrl());
+        // The site root, and a path whose text also occurs after the scheme's slashes.
+        foreach (var path in new[] { "", "1" })
+        {
+            var root = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), path, "", new StringWriter()));
+            Assert.Equal("http://127.0.0.1/", root.GetApplicationUrl());
+            Assert.Equal("http://127.0.0.1/", new HttpContextWrapper(root).GetApplicationUrl());
+        }
 
         var page = new StringWriter();
         new HttpResponse(page).RedirectWithPost("https://target/post?a=1&b=2", new Dictionary<string, string> { { "note", "it's <b>" } });
@@ -357,6 +366,7 @@ public class GenericFrameworkTests
         var duplicate = new ManualResetEventSlim();
         var today = new ManualResetEventSlim();
         var daily = new ManualResetEventSlim();
+        var monthly = new ManualResetEventSlim();
         var at = now.TimeOfDay + TimeSpan.FromSeconds(2);
 
         var job = new WebJob();
@@ -365,6 +375,7 @@ public class GenericFrameworkTests
         // The weekday member named like today must be today, counted from Sunday.
         job.AtEvery((WebJobRepeatInterval)Enum.Parse(typeof(WebJobRepeatInterval), now.DayOfWeek.ToString()), at, "weekday", () => today.Set());
         job.AtEvery(WebJobRepeatInterval.Day, at, "daily", () => daily.Set());
+        job.AtEvery(WebJobRepeatInterval.Month, TimeSpan.FromDays(1), "monthly", () => monthly.Set());
         Assert.Throws<ArgumentException>(() => job.AtEvery(WebJobRepeatInterval.Day, TimeSpan.FromHours(24), "late", () => { }));
         job.Start();
 
@@ -372,6 +383,18 @@ public class GenericFrameworkTests
         Assert.True(today.Wait(TimeSpan.FromSeconds(5)));
         Assert.True(daily.Wait(TimeSpan.FromSeconds(2)));
         Assert.False(duplicate.IsSet);
+
+        // Months differ in length, so the monthly timer has no fixed period; each tick sets it for
+        // the next month's date (the 1st at 00:00 here).
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        var timer = ((Dictionary<string, Timer>)typeof(WebJob).GetField("timers", flags).GetValue(job))["monthly"];
+        Func<string, long> timerField = name => (long)typeof(Timer).GetField(name, flags).GetValue(timer);
+        Assert.Equal(-1, timerField("period_ms"));
+        timer.Change(Timeout.Infinite, Timeout.Infinite);
+        ((TimerCallback)typeof(Timer).GetField("callback", flags).GetValue(timer))(timer);
+        Assert.True(monthly.Wait(TimeSpan.FromSeconds(2)));
+        var due = (long)(new DateTime(now.Year, now.Month, 1).AddMonths(1) - DateTime.Now).TotalMilliseconds;
+        Assert.InRange(timerField("due_time_ms"), due, due + 5000);
     }
 
     [Fact]

@@ -102,7 +102,7 @@ namespace GenericFramework
             if (httpContext != null)
             {
                 var request = httpContext.Request;
-                url = request.Url.AbsoluteUri.Replace(request.Url.PathAndQuery, string.Empty);
+                url = request.Url.GetLeftPart(UriPartial.Authority);
                 // Ensures a single trailing slash: ApplicationPath "/app" becomes ".../app/",
                 // while the root path "/" is appended as is.
                 url = !string.IsNullOrEmpty(request.ApplicationPath) && !request.ApplicationPath.EndsWith(@"/")
@@ -130,7 +130,7 @@ namespace GenericFramework
             if (httpContext != null)
             {
                 var request = httpContext.Request;
-                url = request.Url.AbsoluteUri.Replace(request.Url.PathAndQuery, string.Empty);
+                url = request.Url.GetLeftPart(UriPartial.Authority);
                 url = !string.IsNullOrEmpty(request.ApplicationPath) && !request.ApplicationPath.EndsWith(@"/")
                           ? url + request.ApplicationPath + "/"
                           : url + request.ApplicationPath;

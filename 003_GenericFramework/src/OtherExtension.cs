@@ -131,11 +131,15 @@ namespace GenericFramework
             for (int i = 0; i < inputString.Length; i++)
             {
                 var current = inputString[i];
-                // Each UTF-16 unit is tested on its own. The two halves of a surrogate pair fail
-                // this test, so characters outside the basic plane are dropped too.
+                // Each UTF-16 unit is tested on its own, except that a valid surrogate pair (a
+                // character outside the basic plane) is kept as a whole; a lone half is dropped.
                 if (XmlConvert.IsXmlChar(current))
                 {
                     validXml.Append(current);
+                }
+                else if (i + 1 < inputString.Length && XmlConvert.IsXmlSurrogatePair(inputString[i + 1], current))
+                {
+                    validXml.Append(current).Append(inputString[++i]);
                 }
             }
 

@@ -60,9 +60,9 @@ namespace GenericFramework
         public WebJobRepeatInterval? RepeatInterval { get; set; }
 
         /// <summary>
-        /// This is the timer's repeat period, and a nonzero Every takes precedence. For Month it is
-        /// the time from today to the first of next month, computed once when the timer is made. On
-        /// the 10th of a 30-day month that gives 21 days.
+        /// This is the timer's repeat period, and a nonzero Every takes precedence. Months differ in
+        /// length, so Month has no fixed period: the timer fires once and each tick sets it again
+        /// for the next month's date (see CreateTimer).
         /// </summary>
         public TimeSpan Period
         {
@@ -92,9 +92,7 @@ namespace GenericFramework
                         case WebJobRepeatInterval.Day:
                             return TimeSpan.FromDays(1d);
                         case WebJobRepeatInterval.Month:
-                            var today = DateTime.Today.Date;
-                            DateTime firstDayOfMonth = new DateTime(today.Year, today.Month, 1);
-                            return (firstDayOfMonth.AddMonths(1) - today);
+                            return Timeout.InfiniteTimeSpan;
                     }
                 }
                 throw new NotImplementedException();
@@ -172,8 +170,18 @@ namespace GenericFramework
         {
 
             // The timer callback only queues Run on WebTask. The job itself runs there, not on the
-            // timer thread.
-            return new System.Threading.Timer(state => { WebTask.Instance.Add(Run); }, null, Delay, Period);
+            // timer thread. The timer is its own state; a timer without a period (Month) is set
+            // again for its next date at each tick.
+            var timer = new System.Threading.Timer(state =>
+            {
+                if (Period == Timeout.InfiniteTimeSpan)
+                {
+                    ((System.Threading.Timer)state).Change(Delay, Period);
+                }
+                WebTask.Instance.Add(Run);
+            });
+            timer.Change(Delay, Period);
+            return timer;
         }
 
         public void Run()
