@@ -86,7 +86,7 @@ public class SharedBLLTests
         var exceptions = new List<CalendarException>
         {
             new CalendarException(new DateTime(2024, 3, 6), "holiday", day(false, null)),
-            new CalendarException(new DateTime(2024, 3, 9), "extra day", new WorktimeSetting { IsWorkDay = true, DailyWorkTimeInMinutes = 240 })
+            new CalendarException(new DateTime(2024, 3, 9), "extra day", new WorktimeSetting { IsWorkDay = true, DailyWorkTimeInMinutes = 240, ExtraWorktimeBeforeCoreTimeStartInMinutes = 30 })
         };
         var defaults = new WorktimeSetting { DailyWorkTimeInMinutes = 480, StartTimeInMinutes = 420, EndTimeInMinutes = 1020 };
         var calendar = new WorkCalendar(1, "main", null, exceptions, day(true, 540), day(true, null), day(true, null), day(true, null), day(true, null), day(false, null), day(false, null), defaults);
@@ -105,12 +105,14 @@ public class SharedBLLTests
         Assert.False(settings[new DateTime(2024, 3, 6)].IsWorkDay);
         Assert.True(settings[new DateTime(2024, 3, 9)].IsWorkDay);
         Assert.Equal((short?)240, settings[new DateTime(2024, 3, 9)].DailyWorkTimeInMinutes);
+        Assert.Equal((short?)30, settings[new DateTime(2024, 3, 9)].ExtraWorktimeBeforeCoreTimeStartInMinutes);
         Assert.Equal((short?)420, defaults.StartTimeInMinutes);
 
         Assert.Equal(480, WorkCalendar.GetTargetWorkTimeInMinutesForDay(480, calendar.TargetWorkTimeIntervals, new DateTime(2023, 12, 31)));
         var clone = calendar.Clone();
         clone.MondayWorktimeSettings.IsWorkDay = false;
         Assert.True(calendar.IsWorkDay(new DateTime(2024, 3, 4)));
+        Assert.Empty(new WorkCalendar().Clone().CalendarExceptions);
     }
 
     [Fact]

@@ -34,6 +34,7 @@ namespace SharedBLL.Calendar {
         public WorktimeSetting SundayWorktimeSettings;
 
         public Calendar() {
+            CalendarExceptions = new List<CalendarException>();
             CalendarExceptionsLookup = new Dictionary<DateTime, CalendarException>();
 
             DefaultWorktimeSettings = new WorktimeSetting();
@@ -179,8 +180,6 @@ namespace SharedBLL.Calendar {
         /// <summary>
         /// Nullable values replace the current ones only when the stronger setting defines them;
         /// IsWorkDay is not nullable and is always replaced.
-        /// ExtraWorktimeBeforeCoreTimeStartInMinutes is never copied, so only the default's value
-        /// survives.
         /// </summary>
         private void OverwriteIfDefined(WorktimeSetting effectiveSettings, WorktimeSetting strongerSettings) {
             effectiveSettings.IsWorkDay = strongerSettings.IsWorkDay;
@@ -188,6 +187,7 @@ namespace SharedBLL.Calendar {
             effectiveSettings.EndTimeInMinutes = strongerSettings.EndTimeInMinutes ?? effectiveSettings.EndTimeInMinutes;
             effectiveSettings.DailyWorkTimeInMinutes = strongerSettings.DailyWorkTimeInMinutes ?? effectiveSettings.DailyWorkTimeInMinutes;
             effectiveSettings.MinimumWorkTimeInMinutes = strongerSettings.MinimumWorkTimeInMinutes ?? effectiveSettings.MinimumWorkTimeInMinutes;
+            effectiveSettings.ExtraWorktimeBeforeCoreTimeStartInMinutes = strongerSettings.ExtraWorktimeBeforeCoreTimeStartInMinutes ?? effectiveSettings.ExtraWorktimeBeforeCoreTimeStartInMinutes;
             effectiveSettings.ExtraWorktimeAfterCoreTimeEndInMinutes = strongerSettings.ExtraWorktimeAfterCoreTimeEndInMinutes ?? effectiveSettings.ExtraWorktimeAfterCoreTimeEndInMinutes;
             effectiveSettings.StartOffsetInMinutes = strongerSettings.StartOffsetInMinutes ?? effectiveSettings.StartOffsetInMinutes;
             effectiveSettings.EndOffsetInMinutes = strongerSettings.EndOffsetInMinutes ?? effectiveSettings.EndOffsetInMinutes;
