@@ -44,5 +44,7 @@ public class ViewModelTests
         Assert.Equal(100, period.Limits.TargetCostMax);
         Assert.Equal(60, period.Limits.PlannedWorkTimeMin);
         Assert.Null(period.Limits.TargetCostMin);
+
+        Assert.Equal(new DateTime(2024, 3, 5, 17, 30, 0), RoundTrip(new TasksRequiredCloseReasons(60, new DateTime(2024, 3, 5, 17, 30, 0), 1, 2)).AfterDate);
     }
 }

@@ -11,13 +11,14 @@ namespace ViewModel.Task
     public class TasksRequiredCloseReasons
     {
         /// <summary>
-        /// AfterDateString is not set here, so an object built this way sends a null string and,
-        /// after a round trip, AfterDate becomes null.
+        /// AfterDateString is filled from afterDate in the sortable form, which DateTime.Parse reads
+        /// in any culture, so the date (to the second) survives a round trip.
         /// </summary>
         public TasksRequiredCloseReasons(int? afterTime, DateTime? afterDate, int? timeRepeatInterval, int? timeRepeatCount)
         {
             this.AfterTime = afterTime;
             this.AfterDate = afterDate;
+            this.AfterDateString = afterDate.HasValue ? afterDate.Value.ToString("s") : null;
             this.TimeRepeatInterval = timeRepeatInterval;
             this.TimeRepeatCount = timeRepeatCount;
         }
