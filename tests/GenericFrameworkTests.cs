@@ -127,7 +127,7 @@ class PostRequest : SimpleWorkerRequest
 public class GenericFrameworkTests
 {
     [Fact]
-    public void J11_ProgramLevelsAndTargetsReachTheFileLog()
+    public void ProgramLevelsAndTargetsReachTheFileLog()
     {
         LogCapture.Listen();
         var id = Guid.NewGuid().ToString("N");
@@ -137,7 +137,7 @@ public class GenericFrameworkTests
             foreach (var target in targets)
             {
                 var text = id + " " + level + " " + target;
-                Assert.Null(LogUtils.Log("J11", text, level, target));
+                Assert.Null(LogUtils.Log("LogTest", text, level, target));
                 var logged = LogCapture.Find(text);
                 Assert.NotNull(logged);
                 Assert.Equal(level == LogUtils.LogLevel.Error ? Level.Error : Level.Info, logged.Level);
@@ -145,18 +145,18 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J11_DatabaseTargetGoesThroughInsertLog_FailureGivesNullAndFileStillWritten()
+    public void DatabaseTargetGoesThroughInsertLog_FailureGivesNullAndFileStillWritten()
     {
         LogCapture.Listen();
         var text = "db " + Guid.NewGuid();
-        var insert = new InsertLog("app", "J11", text, LogUtils.LogLevel.Critical, LogCapture.Unreachable);
+        var insert = new InsertLog("app", "LogTest", text, LogUtils.LogLevel.Critical, LogCapture.Unreachable);
         Assert.Throws<SqlException>(() => insert.Execute());
         Assert.Null(insert.LogId);
 
         LogUtils.LoggingConnectionString = LogCapture.Unreachable;
         try
         {
-            Assert.Null(LogUtils.Log("J11", text, LogUtils.LogLevel.Critical));
+            Assert.Null(LogUtils.Log("LogTest", text, LogUtils.LogLevel.Critical));
         }
         finally
         {
@@ -166,14 +166,14 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J12_DataContractJobsWithKnownTypeSchedules_RoundTripThroughFileAndString()
+    public void DataContractJobsWithKnownTypeSchedules_RoundTripThroughFileAndString()
     {
         var jobs = new List<JobStub>
         {
             new JobStub { Id = Guid.NewGuid(), Name = "minutes", Schedule = new PerMinuteSchedule { Minutes = 15 } },
             new JobStub { Id = Guid.NewGuid(), Name = "weekly", Schedule = new WeeklySchedule { StartDays = new[] { DayOfWeek.Monday, DayOfWeek.Friday } } }
         };
-        var path = Path.Combine(Path.GetTempPath(), "J12-" + Guid.NewGuid() + ".xml");
+        var path = Path.Combine(Path.GetTempPath(), "Jobs-" + Guid.NewGuid() + ".xml");
         try
         {
             XmlPersistenceManager.SaveToFile(path, jobs, SerializerType.XmlDataContract, true);
@@ -198,7 +198,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J13_ErrorRegistry_KeepsFirstErrorPerId_AndHandsOutClones()
+    public void ErrorRegistry_KeepsFirstErrorPerId_AndHandsOutClones()
     {
         var first = ErrorHelper.CreateError(81301, "First");
         var second = new DBError(81301);
@@ -217,7 +217,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J13_TaskResultHelper_StoresClonesOncePerId_MergesAndReplacesKey()
+    public void TaskResultHelper_StoresClonesOncePerId_MergesAndReplacesKey()
     {
         var error = new Error(7, "Seven", "described", 1, "x");
         ITaskResult result = new TaskResult().AddErrors(error, null, new DBError(7), new DBError(8));
@@ -235,7 +235,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J14_IEnumerableExtension_DistinctFlattenAndDataTable()
+    public void IEnumerableExtension_DistinctFlattenAndDataTable()
     {
         var words = new[] { "a", "B", "A", "b", "c" };
         Assert.Equal(new[] { "a", "B", "c" }, words.Distinct((x, y) => string.Equals(x, y, StringComparison.OrdinalIgnoreCase)));
@@ -254,7 +254,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J14_OtherExtension_SearchTextAndDates()
+    public void OtherExtension_SearchTextAndDates()
     {
         var builder = new StringBuilder("abcXYZabc");
         Assert.Equal(6, builder.IndexOf("abc", 1));
@@ -275,7 +275,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J14_DateTimeExt_WeeksAndSqlMinimum()
+    public void DateTimeExt_WeeksAndSqlMinimum()
     {
         var sunday = new DateTime(2024, 3, 10, 14, 30, 0);
         Assert.Equal(new DateTime(2024, 3, 4), sunday.StartOfWeek(new CultureInfo("de-DE")));
@@ -293,7 +293,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J14_DataRowValuesAndPasswordPolicyText()
+    public void DataRowValuesAndPasswordPolicyText()
     {
         var table = new DataTable();
         table.Columns.Add("Name", typeof(string));
@@ -306,7 +306,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J14_GridViewExtension_FindsColumnsAndCellsByAccessibleHeader()
+    public void GridViewExtension_FindsColumnsAndCellsByAccessibleHeader()
     {
         var grid = new GridView();
         grid.Columns.Add(new BoundField { AccessibleHeaderText = "Name" });
@@ -324,7 +324,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J14_ApplicationExtension_UrlsAndPostRedirection()
+    public void ApplicationExtension_UrlsAndPostRedirection()
     {
         var context = new HttpContext(new SimpleWorkerRequest("/app", Path.GetTempPath(), "page.aspx", "x=1", new StringWriter()));
         Assert.Equal("http://127.0.0.1/app/", context.GetApplicationUrl());
@@ -354,7 +354,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J15_WebJob_RunsAfterEveryAtOnceAndAtEveryOnSchedule()
+    public void WebJob_RunsAfterEveryAtOnceAndAtEveryOnSchedule()
     {
         var now = DateTime.Now;
         if (now.TimeOfDay > new TimeSpan(23, 59, 50))
@@ -398,7 +398,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J16_StoredProceduresWithoutServer_FailFastAndLeaveNoRows()
+    public void StoredProceduresWithoutServer_FailFastAndLeaveNoRows()
     {
         var started = DateTime.UtcNow;
         Assert.Throws<SqlException>(() => new ProbeNonQuery(LogCapture.Unreachable).Execute());
@@ -412,7 +412,7 @@ public class GenericFrameworkTests
     }
 
     [Fact]
-    public void J16_ExecuteDataset_RowsOnlyFromExistingNonEmptyTables()
+    public void ExecuteDataset_RowsOnlyFromExistingNonEmptyTables()
     {
         var set = new DataSet();
         set.Tables.Add().Columns.Add("Id", typeof(int));

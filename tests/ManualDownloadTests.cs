@@ -16,7 +16,7 @@ using Xunit;
 using ComboItem = CustomReportDownloaderTool.ViewModel.ComboItem;
 using ToolSettings = CustomReportDownloaderTool.Settings;
 
-// The manual tab (J4) and the downloads it starts (J5, J6), against the worktracker stand-in.
+// The manual tab and the downloads it starts, against the worktracker stand-in.
 // Rows expected below come from stubs/Worktracker/company.json.
 public class ManualDownloadTests : IDisposable
 {
@@ -94,7 +94,7 @@ public class ManualDownloadTests : IDisposable
     }
 
     [Fact]
-    public void J4_ManualTabLoadsDefinitionsAndFavourites_RestoresTheLastSettings()
+    public void ManualTabLoadsDefinitionsAndFavourites_RestoresTheLastSettings()
     {
         var saved = CustomJob(2, "Totals", new ReportInterval { Type = ReportIntervalType.PreviousDays, PreviousDaysAmount = 3 });
         saved.ReportWorkerIds = new[] { 12, 14 };
@@ -122,7 +122,7 @@ public class ManualDownloadTests : IDisposable
     [Theory]
     [InlineData("Definitions", TargetType.FavoriteReport, "Attendance (standard report)")]
     [InlineData("FavoriteReports", TargetType.CustomReport, "Work records")]
-    public void J4_ManualTabLoadsWithOneEmptyList(string emptyList, TargetType other, string firstOfOther)
+    public void ManualTabLoadsWithOneEmptyList(string emptyList, TargetType other, string firstOfOther)
     {
         var data = JObject.Parse(File.ReadAllText(WorktrackerStandIn.Company));
         data[emptyList] = new JArray();
@@ -152,7 +152,7 @@ public class ManualDownloadTests : IDisposable
     [Theory]
     [InlineData(true, "Failed to get custom report definitions. Invalid AuthCode")]
     [InlineData(false, "Failed to get custom report definitions. Please check the ApiAddress or AuthCode")]
-    public void J4_ManualTabShowsWhyTheDefinitionsFailed(bool apiReachable, string text)
+    public void ManualTabShowsWhyTheDefinitionsFailed(bool apiReachable, string text)
     {
         using (var standIn = new WorktrackerStandIn())
         using (var form = new Form())
@@ -167,7 +167,7 @@ public class ManualDownloadTests : IDisposable
     }
 
     [Fact]
-    public void J5_CustomReport_UserAndGroupIdsInBatches_DailyFilesWithHeaders_Compressed_HiddenSheetBeside()
+    public void CustomReport_UserAndGroupIdsInBatches_DailyFilesWithHeaders_Compressed_HiddenSheetBeside()
     {
         var job = CustomJob(2, "Records", Custom(11, 2, 4));
         job.ReportWorkerIds = new[] { 13 };
@@ -196,7 +196,7 @@ public class ManualDownloadTests : IDisposable
     }
 
     [Fact]
-    public void J5_CustomReport_AllWorkersOneByOne_IntoOneFixedNamedFileWithOneHeader()
+    public void CustomReport_AllWorkersOneByOne_IntoOneFixedNamedFileWithOneHeader()
     {
         var job = CustomJob(1, "Records", new ReportInterval { Type = ReportIntervalType.Yesterday });
         job.ReportFileNameType = ReportFileNameType.Fix;
@@ -217,7 +217,7 @@ public class ManualDownloadTests : IDisposable
     }
 
     [Fact]
-    public void J6_FavouriteReport_RunsOnceOverItsOwnPeriodAndUsers()
+    public void FavouriteReport_RunsOnceOverItsOwnPeriodAndUsers()
     {
         var job = CustomJob(0, "Totals", new ReportInterval { Type = ReportIntervalType.Yesterday });
         job.FavoriteReportId = 101;

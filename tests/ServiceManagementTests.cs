@@ -20,7 +20,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
-// J3, J7 and J8: the service panel and the Automatic tab of the tool started as its Program.Main
+// The service panel and the Automatic tab of the tool started as its Program.Main
 // starts it (in an application domain based in a copy of the built programs), against the
 // stand-ins of stubs/ (sc.exe on PATH, a service store of the test's own) and the worktracker
 // stand-in.
@@ -211,7 +211,7 @@ public class ServiceManagementTests : IDisposable
     }
 
     [AdministratorFact]
-    public void J3_ServicePanel_InstallStartModeLogonAccountUninstall()
+    public void ServicePanel_InstallStartModeLogonAccountUninstall()
     {
         // The account store's password of nobody: "secret".
         File.WriteAllText(dir + "shadow", "nobody:$6$crdtest$x5oLtbl4mnPvHLbmn4PbonIvwscbwxrVzCv3.BglHzNIHpc6JQ83YavdYzj4iMCB8Yi5hV379mZ.CwOcegES3/:20228:0:99999:7:::\n");
@@ -263,7 +263,7 @@ public class ServiceManagementTests : IDisposable
     }
 
     [AdministratorFact]
-    public void J3_ServiceMarkedForDeletion_StartModeAndAccountChangesFail()
+    public void ServiceMarkedForDeletion_StartModeAndAccountChangesFail()
     {
         StartWorktracker();
         Install();
@@ -317,7 +317,7 @@ public class ServiceManagementTests : IDisposable
     }
 
     [AdministratorFact]
-    public void J7_AutomaticTab_JobsOfEachScheduleSavedEditedGuardedRevertedDeleted()
+    public void AutomaticTab_JobsOfEachScheduleSavedEditedGuardedRevertedDeleted()
     {
         StartWorktracker();
         RunAsTool(() => Tool(form =>
@@ -396,7 +396,7 @@ public class ServiceManagementTests : IDisposable
     }
 
     [AdministratorFact]
-    public void J7_FormValidation_EachInvalidInputIsMarkedAndBlocksSave()
+    public void FormValidation_EachInvalidInputIsMarkedAndBlocksSave()
     {
         StartWorktracker();
         Install();
@@ -449,7 +449,7 @@ public class ServiceManagementTests : IDisposable
     }
 
     [AdministratorFact]
-    public void J7_DirtyCheck_AnyChangedSettingHoldsTheJobUntilReverted()
+    public void DirtyCheck_AnyChangedSettingHoldsTheJobUntilReverted()
     {
         StartWorktracker();
         Install();
@@ -486,7 +486,7 @@ public class ServiceManagementTests : IDisposable
     }
 
     [AdministratorFact]
-    public void J8_RestartRunsTheSavedJobsAndStopStopsTheService()
+    public void RestartRunsTheSavedJobsAndStopStopsTheService()
     {
         StartWorktracker();
         Install();

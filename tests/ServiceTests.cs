@@ -15,7 +15,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 using Timer = System.Timers.Timer;
 
-// J9 and J10: the service started as mono-service starts it (in a temp copy of the output folder),
+// The service started as mono-service starts it (in a temp copy of the output folder),
 // and the schedule rules of PeriodicManager checked in this process.
 public class ServiceTests
 {
@@ -90,7 +90,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void J9_ServiceLogsWhyAndExitsWith1WithoutJobsOrWithBlankSetting()
+    public void ServiceLogsWhyAndExitsWith1WithoutJobsOrWithBlankSetting()
     {
         var dir = CopyOutput();
         var service = Run(dir, "mono", "CustomReportDownloaderService.exe");
@@ -109,7 +109,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void J9_J10_ServiceStartsUnderMonoServiceRunsPerMinuteJobAtOnceAndStopsOnSigterm()
+    public void ServiceStartsUnderMonoServiceRunsPerMinuteJobAtOnceAndStopsOnSigterm()
     {
         var dir = CopyOutput();
         var reports = Path.Combine(dir, "reports");
@@ -171,7 +171,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void J10_DayJobsRunOnceOnTheirDayAfterTheirTime()
+    public void DayJobsRunOnceOnTheirDayAfterTheirTime()
     {
         var now = DateTime.Now;
         // The service started before today's 00:00 targets.
@@ -217,7 +217,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void J10_StopDuringADownloadEndsItAndNothingFollows()
+    public void StopDuringADownloadEndsItAndNothingFollows()
     {
         var reports = Path.Combine(Path.GetTempPath(), "crd-stop-" + Guid.NewGuid().ToString("N"));
         var job = NewJob(new ReportDownloadSchedulePerMinute { StartIntervalInMinutes = 1 }, reports);
@@ -260,7 +260,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void J10_PerMinuteJobRunsAtOnceThenOnlyAfterItsInterval()
+    public void PerMinuteJobRunsAtOnceThenOnlyAfterItsInterval()
     {
         var manager = Start(new ReportDownloadSchedulePerMinute { StartIntervalInMinutes = 2 });
         var field = typeof(PeriodicManagerBase).GetField("LastTimerExecutionDate", Private);

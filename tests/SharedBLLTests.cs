@@ -32,7 +32,7 @@ public class SharedBLLTests
     }
 
     [Fact]
-    public void J17_TimeZoneHelper_WeekMonthQuarterYearPeriods()
+    public void TimeZoneHelper_WeekMonthQuarterYearPeriods()
     {
         var sunday = new DateTime(2024, 3, 10, 15, 30, 0);
         AssertPeriod(new DateTime(2024, 3, 4, 15, 30, 0), new DateTime(2024, 3, 10, 15, 30, 0), TimeZoneHelper.ThisWeek(sunday, "de-DE"));
@@ -48,7 +48,7 @@ public class SharedBLLTests
     }
 
     [Fact]
-    public void J17_UtcAndLocalConversions_FollowSummerTimeAndPickFirstAmbiguousInstant()
+    public void UtcAndLocalConversions_FollowSummerTimeAndPickFirstAmbiguousInstant()
     {
         var tz = CentralEurope();
         Assert.Equal(new DateTime(2024, 7, 1, 12, 0, 0), TimeZoneHelper.UtcToLocalDate(new DateTime(2024, 7, 1, 10, 0, 0, DateTimeKind.Utc), tz));
@@ -63,7 +63,7 @@ public class SharedBLLTests
     }
 
     [Fact]
-    public void J17_ActualLocalWorkDay_EndsEndOfDayMinutesAfterMidnight_AlsoWhenNegative()
+    public void ActualLocalWorkDay_EndsEndOfDayMinutesAfterMidnight_AlsoWhenNegative()
     {
         // A zone in which it is now about noon, so no work-day boundary is near.
         var utcNow = DateTime.UtcNow;
@@ -80,7 +80,7 @@ public class SharedBLLTests
     }
 
     [Fact]
-    public void J18_Calendar_WorkdaysSettingsAndTargetWorkTime()
+    public void Calendar_WorkdaysSettingsAndTargetWorkTime()
     {
         Func<bool, short?, WorktimeSetting> day = (work, start) => new WorktimeSetting { IsWorkDay = work, StartTimeInMinutes = start };
         var exceptions = new List<CalendarException>
@@ -116,7 +116,7 @@ public class SharedBLLTests
     }
 
     [Fact]
-    public void J19_WeeklyAndDailyPatterns_BuildUtcItemsPerDay()
+    public void WeeklyAndDailyPatterns_BuildUtcItemsPerDay()
     {
         var workDay = new WorktimeScheduleView
         {
@@ -149,7 +149,7 @@ public class SharedBLLTests
     }
 
     [Fact]
-    public void J19_DataRows_GroupItemsBySchedule_WithExtendedPropertiesXml()
+    public void DataRows_GroupItemsBySchedule_WithExtendedPropertiesXml()
     {
         var xml = ExtendedProperty.CreateXmlFromExtendedProperties(new List<ExtendedProperty>
         {

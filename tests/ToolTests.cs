@@ -129,7 +129,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J1_MainWindow_HoldsTheThreeControlsAndLoadsSettingsFromTheToolConfig()
+    public void MainWindow_HoldsTheThreeControlsAndLoadsSettingsFromTheToolConfig()
     {
         RunAsTool(dir =>
         {
@@ -147,7 +147,7 @@ public class ToolTests
     }
 
     [ServiceConfiguratorFact]
-    public void J2_Settings_BlankAndMalformedBlockSave_SaveWritesBothConfigsAndSettings()
+    public void Settings_BlankAndMalformedBlockSave_SaveWritesBothConfigsAndSettings()
     {
         RunAsTool(dir => { }, EditAndSaveSettings, (dir, tool) =>
         {

@@ -12,7 +12,7 @@ public class ViewModelTests
     }
 
     [Fact]
-    public void J20_DataContractRoundTrip_TurnsDateStringsIntoDates()
+    public void DataContractRoundTrip_TurnsDateStringsIntoDates()
     {
         var filter = RoundTrip(new FilterSettings
         {
