@@ -44,11 +44,10 @@ namespace GenericFramework
             postControlBuilder.Append(@"<html>");
             // The form submits itself once the browser has loaded the page, so the client posts
             // the fields to the target without any user action.
-            postControlBuilder.AppendFormat(@"<body onload='document.forms[""form""].submit()'>");
+            postControlBuilder.Append(@"<body onload='document.forms[""form""].submit()'>");
             postControlBuilder.AppendFormat("<form name='form' action='{0}' method='post'>", HttpUtility.HtmlAttributeEncode(urlToPost));
-            // Marker field that ResetDataAfterPostRedirection looks for; its name matches
-            // RedirectionName, so both must change together.
-            postControlBuilder.AppendFormat("<input type='hidden' name='{0}' value='{1}'>", "___$Redirection$_$With$_$Post$__", "1");
+            // Marker field that ResetDataAfterPostRedirection looks for.
+            postControlBuilder.AppendFormat("<input type='hidden' name='{0}' value='{1}'>", RedirectionName, "1");
             foreach (var parameter in parametersToPost)
             {
                 // Keys and values are attribute-encoded so quotes or angle brackets in them cannot

@@ -25,7 +25,7 @@ namespace GenericFramework
             {
                 // Dates that parse but fall before SqlDateTime.MinValue are rejected, because SQL
                 // datetime cannot store them; result still holds the parsed value.
-                return result >= SqlDateTime.MinValue.Value ? true : false;
+                return result >= SqlDateTime.MinValue.Value;
             }
 
             return false;
@@ -80,13 +80,13 @@ namespace GenericFramework
         /// <returns>Date start of week with culture</returns>
         public static DateTime StartOfWeek(this DateTime dt, CultureInfo cultureInfo)
         {
-            var dayOfWeek = cultureInfo.DateTimeFormat.FirstDayOfWeek;
+            var firstDayOfWeek = cultureInfo.DateTimeFormat.FirstDayOfWeek;
 
             // Adding 7 before the modulo keeps the count non-negative. With a Monday start, a
             // Sunday gives (7 + (0 - 1)) % 7 = 6 days back.
-            var w = (7 + (dt.DayOfWeek - dayOfWeek)) % 7;
+            var daysSinceWeekStart = (7 + (dt.DayOfWeek - firstDayOfWeek)) % 7;
             // Date drops the time of day, so the result is midnight on the first day of the week.
-            return dt.AddDays(w * -1).Date;
+            return dt.AddDays(daysSinceWeekStart * -1).Date;
         }
 
         #endregion Public Methods

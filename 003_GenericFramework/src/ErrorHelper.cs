@@ -48,7 +48,6 @@ namespace GenericFramework
 
         public static bool TryGetErrorById(int id, out IError error)
         {
-            error = null;
             if (AllErrors.TryGetValue(id, out error))
             {
                 // A clone is returned so that callers cannot change the registered instance.

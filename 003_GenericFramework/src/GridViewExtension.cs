@@ -23,8 +23,7 @@ namespace GenericFramework
             {
                 // Single throws when zero or more than one column matches, so header texts must be
                 // unique within the grid.
-                var result = columns.OfType<DataControlField>().Single(c => c.AccessibleHeaderText == columnName);
-                return result;
+                return columns.OfType<DataControlField>().Single(c => c.AccessibleHeaderText == columnName);
             }
             catch (InvalidOperationException ex)
             {
@@ -46,8 +45,7 @@ namespace GenericFramework
             {
                 // SingleOrDefault returns null when no cell matches and only throws on duplicates.
                 // Cells with no containing field are skipped.
-                var result = cells.OfType<DataControlFieldCell>().SingleOrDefault(e => ((e.ContainingField != null) && (e.ContainingField.AccessibleHeaderText == columnName)));
-                return result;
+                return cells.OfType<DataControlFieldCell>().SingleOrDefault(e => ((e.ContainingField != null) && (e.ContainingField.AccessibleHeaderText == columnName)));
             }
             catch (InvalidOperationException ex)
             {

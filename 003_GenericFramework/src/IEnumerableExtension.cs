@@ -111,8 +111,7 @@ namespace GenericFramework
                 throw new ArgumentNullException("comparer");
             }
 
-            var resultList = IEnumerableExtension.DistinctByImpl(source, keySelector, comparer);
-            return resultList;
+            return IEnumerableExtension.DistinctByImpl(source, keySelector, comparer);
         }
 
         /// <summary>
@@ -126,7 +125,7 @@ namespace GenericFramework
         {
             // Distinct also calls GetHashCode, so this only finds duplicates if
             // PredicateEqualityComparer hashes equal items alike.
-            return source.Distinct<TSource>(new PredicateEqualityComparer<TSource>(predicate));
+            return source.Distinct(new PredicateEqualityComparer<TSource>(predicate));
         }
 
         /// <summary>
@@ -136,17 +135,17 @@ namespace GenericFramework
         /// <typeparam name="U">The source collection.</typeparam>
         /// <param name="target">The target collection.</param>
         /// <param name="source">The source collection.</param>
-        /// <param name="equilityProvider">The equlility provider delegate.</param>
+        /// <param name="equalityProvider">The equality provider delegate.</param>
         /// <param name="propertyUpdater">The property updater delegate.</param>
         /// <returns>Target collection.</returns>
-        public static IEnumerable<T> Update<T, U>(this IEnumerable<T> target, IEnumerable<U> source, Func<T, IEnumerable<U>, U> equilityProvider, Func<T, U, T> propertyUpdater)
+        public static IEnumerable<T> Update<T, U>(this IEnumerable<T> target, IEnumerable<U> source, Func<T, IEnumerable<U>, U> equalityProvider, Func<T, U, T> propertyUpdater)
         {
             // Runs eagerly, and target is returned as given; for a lazy target, enumerating the
             // result again runs its query again.
             foreach (var item in target)
             {
-                U obj = equilityProvider(item, source);
-                propertyUpdater(item, obj);
+                U match = equalityProvider(item, source);
+                propertyUpdater(item, match);
             }
 
             return target;

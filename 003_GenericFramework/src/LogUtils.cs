@@ -61,13 +61,13 @@ namespace GenericFramework
         /// </summary>
         public static LoggingFunction LoggingMethod { get; set; }
 
-        private static readonly ILog logForNet;
+        private static readonly ILog log;
         
         static LogUtils()
         {
             // log4net is configured from the application config before the logger is created.
             XmlConfigurator.Configure();
-            logForNet = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+            log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
             Prefix = string.Empty;
             LoggingMethod = DefaultLogging;
         }
@@ -174,10 +174,10 @@ namespace GenericFramework
                     case LogLevel.RelevantDBErrorCodes:
                     case LogLevel.SPRuntime:
                     case LogLevel.Localization:
-                        logForNet.Info(title + " " + (message.Length > 100000 ? message.Substring(0, 100000) : message));
+                        log.Info(title + " " + (message.Length > 100000 ? message.Substring(0, 100000) : message));
                         break;
                     case LogLevel.Error:
-                        logForNet.Error(title + " " + (message.Length > 100000 ? message.Substring(0, 100000) : message));
+                        log.Error(title + " " + (message.Length > 100000 ? message.Substring(0, 100000) : message));
                         break;
                     default:
                         throw new ArgumentOutOfRangeException("logLevel");

@@ -78,7 +78,7 @@ namespace GenericFramework
         /// Sets the colletion.
         /// </summary>
         /// <param name="scol">Colletion to be set.</param>
-        internal void SetColletion(NameValueCollection scol)
+        internal void SetCollection(NameValueCollection scol)
         {
             foreach (var key in this.Collection.Keys)
             {
@@ -92,7 +92,7 @@ namespace GenericFramework
         /// Sets the colletion.
         /// </summary>
         /// <param name="scol">Colletion to be set.</param>
-        internal void SetColletion(StringDictionary scol)
+        internal void SetCollection(StringDictionary scol)
         {
             foreach (var key in this.Collection.Keys)
             {

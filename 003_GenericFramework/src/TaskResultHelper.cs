@@ -11,11 +11,10 @@ namespace GenericFramework
         /// </summary>
         public static ITaskResult Merge(this ITaskResult taskResult, ITaskResult taskResultToMerge)
         {
-            // The errors go through the enumerable overload, which clones them. The params
-            // overload then clones them again before storing.
-            foreach (var errorMessage in taskResultToMerge.Errors)
+            // Each error goes through the params overload, which stores a clone of it.
+            foreach (var error in taskResultToMerge.Errors)
             {
-                taskResult.AddErrors(errorMessage);
+                taskResult.AddErrors(error);
             }
             return taskResult;
         }

@@ -34,7 +34,7 @@ namespace GenericFramework
                 // hours. Set RepeatInterval before At, as initializers assign in order.
                 if (RepeatInterval != null && RepeatInterval == WebJobRepeatInterval.Month)
                 {
-                    var today = DateTime.Today.Date;
+                    var today = DateTime.Today;
                     DateTime firstDayOfMonth = new DateTime(today.Year, today.Month, 1);
                     if ((new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month)) - firstDayOfMonth) < value)
                     {
@@ -108,7 +108,7 @@ namespace GenericFramework
             {
                 if (Every != TimeSpan.Zero)
                 {
-                    return new TimeSpan(0, 0, 0);
+                    return TimeSpan.Zero;
                 }
                 return GetNextSendDate(At);
             }

@@ -32,11 +32,11 @@ namespace GenericFramework.DAL
       
     protected override void ExecuteSqlCall(SqlCommand command)
         {
-            var table = new DataSet();
+            var dataSet = new DataSet();
             // Fill opens and closes the connection itself if it is closed; every result set
             // becomes one table.
-            new SqlDataAdapter(command).Fill(table);
-            this.Tables = table.Tables;
+            new SqlDataAdapter(command).Fill(dataSet);
+            this.Tables = dataSet.Tables;
         }
     }
 }
