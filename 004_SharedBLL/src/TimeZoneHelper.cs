@@ -343,7 +343,7 @@ namespace SharedBLL
         public static DateTime ThisQuarterStart(DateTime localNow)
         {
             // Integer division maps months 1-3 to 0, 4-6 to 1, 7-9 to 2 and 10-12 to 3.
-            switch (((localNow.Month - 1) / 3))
+            switch ((localNow.Month - 1) / 3)
             {
                 case 0:
                     return new DateTime(localNow.Year, 1, 1);

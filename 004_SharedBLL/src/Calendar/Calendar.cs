@@ -183,7 +183,7 @@ namespace SharedBLL.Calendar {
         /// </summary>
         private void OverwriteIfDefined(WorktimeSetting effectiveSettings, WorktimeSetting strongerSettings) {
             effectiveSettings.IsWorkDay = strongerSettings.IsWorkDay;
-            effectiveSettings.StartTimeInMinutes = strongerSettings.StartTimeInMinutes != null ? strongerSettings.StartTimeInMinutes : effectiveSettings.StartTimeInMinutes;
+            effectiveSettings.StartTimeInMinutes = strongerSettings.StartTimeInMinutes ?? effectiveSettings.StartTimeInMinutes;
             effectiveSettings.EndTimeInMinutes = strongerSettings.EndTimeInMinutes ?? effectiveSettings.EndTimeInMinutes;
             effectiveSettings.DailyWorkTimeInMinutes = strongerSettings.DailyWorkTimeInMinutes ?? effectiveSettings.DailyWorkTimeInMinutes;
             effectiveSettings.MinimumWorkTimeInMinutes = strongerSettings.MinimumWorkTimeInMinutes ?? effectiveSettings.MinimumWorkTimeInMinutes;

@@ -111,7 +111,7 @@ namespace SharedBLL.WorktimeSchedules
 							   .ToList();
 		}
 
-		public static WorktimeSchedule CreateWorktimeSchedule(int userId, DateTime day, bool isWorkDay, bool isInOffice, List<WorktimeScheduleItem> item = null, List<ExtendedProperty> extendedProperties = null)
+		public static WorktimeSchedule CreateWorktimeSchedule(int userId, DateTime day, bool isWorkDay, bool isInOffice, List<WorktimeScheduleItem> items = null, List<ExtendedProperty> extendedProperties = null)
 		{
 			return new WorktimeSchedule()
 				   {
@@ -119,7 +119,7 @@ namespace SharedBLL.WorktimeSchedules
 					   Day = day,
 					   IsWorkDay = isWorkDay,
 					   IsInOffice = isInOffice,
-					   Items = item ?? new List<WorktimeScheduleItem>(),
+					   Items = items ?? new List<WorktimeScheduleItem>(),
 					   ExtendedProperties = extendedProperties ?? new List<ExtendedProperty>()
 				   };
 		}

@@ -36,7 +36,7 @@ namespace ViewModel.Assignment
         /// strings, so dates sent only as DateTime are overwritten.
         /// </summary>
         [OnDeserialized]
-        public void Test(StreamingContext context)
+        public void OnDeserialized(StreamingContext context)
         {
             // Empty or whitespace string gives null; an unparsable string makes DateTime.Parse
             // throw and the whole deserialization fails.

@@ -33,7 +33,7 @@ namespace ViewModel.Rating
         /// the current culture, bad text throws, and a blank string yields null.
         /// </summary>
         [OnDeserialized]
-        public void Test(StreamingContext context)
+        public void OnDeserialized(StreamingContext context)
         {
             PlannedEndDay = !String.IsNullOrWhiteSpace(PlannedEndDayString)
                     ? (DateTime?)DateTime.Parse(PlannedEndDayString)

@@ -44,7 +44,7 @@ namespace ViewModel.Task
         /// bad text throws.
         /// </summary>
         [OnDeserialized]
-        public void Test(StreamingContext context)
+        public void OnDeserialized(StreamingContext context)
         {
             AfterDate = !String.IsNullOrWhiteSpace(AfterDateString)
                     ? (DateTime?)DateTime.Parse(AfterDateString)

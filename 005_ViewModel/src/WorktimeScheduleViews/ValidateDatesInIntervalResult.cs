@@ -7,7 +7,7 @@ namespace ViewModel.WorktimeScheduleViews
     /// Result of checking a date interval for days that already have a schedule; each entry is one
     /// such day.
     /// </summary>
-    public class ValiditeDatesInIntervalResult
+    public class ValidateDatesInIntervalResult
     {
         public List<DateTime> AlreadyExistingSchedulesInInterval { get; set; }
     }
