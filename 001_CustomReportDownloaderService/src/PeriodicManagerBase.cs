@@ -52,10 +52,10 @@ namespace CustomReportDownloaderService
 
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            LogUtils.Log("", $"Timer evaluation", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
+            LogUtils.Log("", "Timer evaluation", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
             if (IsTimerExecutionRunning)
             {
-                LogUtils.Log("", $"Skipping timer: already running", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
+                LogUtils.Log("", "Skipping timer: already running", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
                 ResetTimer();
                 return;
             }
@@ -83,7 +83,7 @@ namespace CustomReportDownloaderService
                 DateTime dayTime = DateTime.Today.Add(schedule.StartTime);
                 if (!schedule.StartDays.Contains(DateTime.Now.DayOfWeek))
                 {
-                    LogUtils.Log("", $"Skipping timer: DailyReportDownloadTime - Target day is different from current day - TargetDays {JsonConvert.SerializeObject(schedule.StartDays)}, Today: {DateTime.Now.DayOfWeek.ToString()}", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
+                    LogUtils.Log("", $"Skipping timer: DailyReportDownloadTime - Target day is different from current day - TargetDays {JsonConvert.SerializeObject(schedule.StartDays)}, Today: {DateTime.Now.DayOfWeek}", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
                     ResetTimer();
                     return;
                 }
@@ -104,14 +104,14 @@ namespace CustomReportDownloaderService
             }
             else if (Job.ReportDownloadSchedule is ReportDownloadSchedulePerMinute)
             {
-                ReportDownloadSchedulePerMinute settings = Job.ReportDownloadSchedule as ReportDownloadSchedulePerMinute;
+                ReportDownloadSchedulePerMinute schedule = Job.ReportDownloadSchedule as ReportDownloadSchedulePerMinute;
                 // The first check after startup always runs a per-minute job; later runs need at
                 // least StartIntervalInMinutes, measured from when the previous run started.
                 if (LastTimerExecutionDate.HasValue)
                 {
                     // With checks every minute, an interval of 5 runs at roughly 0, 5, 10 minutes,
                     // with drift from the one-minute polling.
-                    if ((DateTime.Now - LastTimerExecutionDate.Value).TotalMinutes < settings.StartIntervalInMinutes)
+                    if ((DateTime.Now - LastTimerExecutionDate.Value).TotalMinutes < schedule.StartIntervalInMinutes)
                     {
                         LogUtils.Log("", $"Skipping timer: ReportDownloadIntervalInMinutes - Not enough time elapsed since last running - LastRunTime: {LastTimerExecutionDate.Value}, Now: {DateTime.Now}", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
                         ResetTimer();
@@ -130,7 +130,7 @@ namespace CustomReportDownloaderService
         {
             try
             {
-                LogUtils.Log("", $"Timer execution starts", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
+                LogUtils.Log("", "Timer execution starts", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
                 lock (locker)
                 {
                     IsTimerExecutionRunning = true;
@@ -144,7 +144,7 @@ namespace CustomReportDownloaderService
             }
             finally
             {
-                LogUtils.Log("", $"Timer execution ended", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
+                LogUtils.Log("", "Timer execution ended", LogUtils.LogLevel.Debug, LogUtils.LogTarget.Logfood);
                 IsTimerExecutionRunning = false;
                 ResetTimer();
             }

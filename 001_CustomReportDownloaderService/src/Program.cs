@@ -34,7 +34,7 @@ namespace CustomReportDownloaderService
             Exception ex = e.ExceptionObject as Exception;
             // Assumes the exception object is an Exception; any other object would make this line
             // throw inside the handler.
-            LogUtils.Log("", $"CustomReportDownloaderService crashed, Message: {ex.Message}, Exception: {ex.StackTrace.ToString()}", LogUtils.LogLevel.Critical, LogUtils.LogTarget.Logfood | LogUtils.LogTarget.Email);
+            LogUtils.Log("", $"CustomReportDownloaderService crashed, Message: {ex.Message}, Exception: {ex.StackTrace}", LogUtils.LogLevel.Critical, LogUtils.LogTarget.Logfood | LogUtils.LogTarget.Email);
 
             Environment.Exit(1);
         }

@@ -34,7 +34,7 @@ namespace CustomReportDownloaderService
             }
             // Duplicate job ids make ToDictionary throw, so ids must be unique across all loaded
             // jobs.
-            Jobs = jobs.ToDictionary<Job, Guid, Job>(item => item.Id, item2 => item2);
+            Jobs = jobs.ToDictionary(job => job.Id);
 
             // The config is opened by the service executable's path under the base directory, so
             // it must sit next to the exe regardless of the working directory.
