@@ -22,7 +22,7 @@ namespace CustomReportDownloaderTool
                   | SecurityProtocolType.Tls12;
             // Both handlers log at FATAL and then exit with code 1, so no crash returns control to
             // the UI.
-            Application.ThreadException += CurrentDomain_ThreadException;
+            Application.ThreadException += Application_ThreadException;
             // This must run before any form is created, otherwise WinForms throws; it routes
             // UI-thread exceptions to ThreadException.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
@@ -51,14 +51,14 @@ namespace CustomReportDownloaderTool
         static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             var ex = e.ExceptionObject as Exception;
-            LogUtils.Log(Constants.EMPTY_STRING, string.Format("CustomReportDownloaderTool crashed with UnhandledException Message: {0}, Exception: {1}", ex, ex.StackTrace.ToString()), LogUtils.LogLevel.FATAL);
+            LogUtils.Log(Constants.EMPTY_STRING, string.Format("CustomReportDownloaderTool crashed with UnhandledException Message: {0}, Exception: {1}", ex, ex.StackTrace), LogUtils.LogLevel.FATAL);
             Environment.Exit(1);
         }
 
-        static void CurrentDomain_ThreadException(object sender, ThreadExceptionEventArgs e)
+        static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             var ex = e.Exception;
-            LogUtils.Log(Constants.EMPTY_STRING, string.Format("CustomReportDownloaderTool crashed with ThreadException, Message: {0}, Exception: {1}", ex, ex.StackTrace.ToString()), LogUtils.LogLevel.FATAL);
+            LogUtils.Log(Constants.EMPTY_STRING, string.Format("CustomReportDownloaderTool crashed with ThreadException, Message: {0}, Exception: {1}", ex, ex.StackTrace), LogUtils.LogLevel.FATAL);
             Environment.Exit(1);
         }
     }

@@ -25,7 +25,7 @@ namespace CustomReportDownloaderTool.BLL {
 
                 LogUtils.Log("", "ServiceConfig.xml loaded as: " + JsonConvert.SerializeObject(config));
             } catch (Exception ex) {
-                LogUtils.Log("", string.Format("Could not load ServiceConfig.xml, Message: {0}, Exception: {1}", ex, ex.StackTrace.ToString()), LogUtils.LogLevel.Error, LogUtils.LogTarget.File);
+                LogUtils.Log("", string.Format("Could not load ServiceConfig.xml, Message: {0}, Exception: {1}", ex, ex.StackTrace), LogUtils.LogLevel.Error, LogUtils.LogTarget.File);
                 success = false;
             }
             if (config == null) {
@@ -45,7 +45,7 @@ namespace CustomReportDownloaderTool.BLL {
 
                 LogUtils.Log("", "AdhocConfig.xml loaded as: " + JsonConvert.SerializeObject(config));
             } catch (Exception ex) {
-                LogUtils.Log("", string.Format("Could not load AdhocConfig.xml, exception: {0}, Exception: {1}", ex, ex.StackTrace.ToString()), LogUtils.LogLevel.Error, LogUtils.LogTarget.File);
+                LogUtils.Log("", string.Format("Could not load AdhocConfig.xml, exception: {0}, Exception: {1}", ex, ex.StackTrace), LogUtils.LogLevel.Error, LogUtils.LogTarget.File);
                 return false;
             }
             return true;

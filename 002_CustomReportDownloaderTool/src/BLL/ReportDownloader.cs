@@ -211,26 +211,26 @@ namespace CustomReportDownloaderTool.BLL
                     return false;
                 }
 
-                var success = GetDataCollectorReport(utcStartDate, utcEndDate, workerIds, out report);
-                if (success == GetDataCollectorReportRet.OK)
+                var result = GetDataCollectorReport(utcStartDate, utcEndDate, workerIds, out report);
+                if (result == GetDataCollectorReportRet.OK)
                 {
                     isSuccessful = true;
                 }
                 // A reply that cannot be read is not retried, since the same bytes would come back
                 // again.
-                if (success == GetDataCollectorReportRet.DeserializationFailed)
+                if (result == GetDataCollectorReportRet.DeserializationFailed)
                 {
                     return false; // deserialization failed, give up
                 }
                 // Cancellation is checked again after the call because Stop may run while the
                 // download is blocked.
-                if (success == GetDataCollectorReportRet.Cancelled || (_cancellationTokenSource != null && _cancellationTokenSource.IsCancellationRequested))
+                if (result == GetDataCollectorReportRet.Cancelled || (_cancellationTokenSource != null && _cancellationTokenSource.IsCancellationRequested))
                 {
                     RaiseEvent(ReportDownloadStatus.ManuallyCancelled, 100, false);
                     return false;
                 }
 
-                if (success != GetDataCollectorReportRet.OK)
+                if (result != GetDataCollectorReportRet.OK)
                 {
                     RaiseEvent(ReportDownloadStatus.FailedRetryGetReport, tryCount, true);
                     // A stop ends the wait at once.
@@ -361,7 +361,7 @@ namespace CustomReportDownloaderTool.BLL
 
         private bool TryGetReportFileNameStart(out string fileNameStart)
         {
-            if (ReportDownloadHelper.PrerequisiteManager.GetReportFileNameStart(_authCode, _apiUrl, _config, out fileNameStart) != Constants.SUCCESULL_OPERATION)
+            if (ReportDownloadHelper.PrerequisiteManager.GetReportFileNameStart(_authCode, _apiUrl, _config, out fileNameStart) != Constants.SUCCESSFUL_OPERATION)
             {
                 RaiseEvent(ReportDownloadStatus.GetReportPreRequisitesFailed, 0, false);
                 return false;

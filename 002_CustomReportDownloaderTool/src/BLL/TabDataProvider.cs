@@ -57,7 +57,7 @@ namespace CustomReportDownloaderTool.BLL {
                 }
                 LogUtils.Log("", "GetCompanyDataCollectorReportDefinitions ended");
             } catch (Exception ex) {
-                LogUtils.Log("", string.Format("GetCompanyDataCollectorReportDefinitions crashed,  exception:  {0}, StackTrace: {1}", ex, ex.StackTrace.ToString()), LogUtils.LogLevel.Error);
+                LogUtils.Log("", string.Format("GetCompanyDataCollectorReportDefinitions crashed,  exception:  {0}, StackTrace: {1}", ex, ex.StackTrace), LogUtils.LogLevel.Error);
                 return GetCompanyDataCollectorReportDefinitionRet.UnknownError;
             }
 
@@ -94,7 +94,7 @@ namespace CustomReportDownloaderTool.BLL {
                 }
                 LogUtils.Log("", "GetSavedFavoriteReportsForRegistratorUserRet ended");
             } catch (Exception ex) {
-                LogUtils.Log("", string.Format("GetSavedFavoriteReportsForRegistratorUserRet crashed,  exception:  {0}, StackTrace: {1}", ex, ex.StackTrace.ToString()), LogUtils.LogLevel.Error);
+                LogUtils.Log("", string.Format("GetSavedFavoriteReportsForRegistratorUserRet crashed,  exception:  {0}, StackTrace: {1}", ex, ex.StackTrace), LogUtils.LogLevel.Error);
                 return GetSavedFavoriteReportsForRegistratorUserRet.UnknownError;
             }
 

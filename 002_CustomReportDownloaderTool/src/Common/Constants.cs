@@ -5,6 +5,6 @@ namespace CustomReportDownloaderTool.Common
     public static class Constants
     {
         public const string EMPTY_STRING = "";
-        public const PrerequisiteManager.GetReportFileNameStartRet SUCCESULL_OPERATION = PrerequisiteManager.GetReportFileNameStartRet.OK;
+        public const PrerequisiteManager.GetReportFileNameStartRet SUCCESSFUL_OPERATION = PrerequisiteManager.GetReportFileNameStartRet.OK;
     }
 }

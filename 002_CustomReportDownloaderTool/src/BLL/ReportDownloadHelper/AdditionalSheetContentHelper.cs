@@ -42,13 +42,13 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                 {
                     // Files are numbered by list order, e.g. three sheets for report.csv give
                     // report_1, report_2 and report_3 with their own extensions.
-                    var f = hiddenAdditionalSheetsContent[i];
+                    var sheet = hiddenAdditionalSheetsContent[i];
                     //if there is only one such file, do not append number suffixes to the file names, if there are more than one hidden additional sheet, 
                     //these files are appended number suffixes
-                    var filePath = (hiddenAdditionalSheetsContent.Count == 1 ? f.FilePathWithoutExtension : $"{f.FilePathWithoutExtension}_{(i + 1)}") + f.Extension;
+                    var filePath = (hiddenAdditionalSheetsContent.Count == 1 ? sheet.FilePathWithoutExtension : $"{sheet.FilePathWithoutExtension}_{(i + 1)}") + sheet.Extension;
                     // Save failures here are ignored and do not stop the main download. Each batch
                     // and run writes the file afresh, so it holds one copy of the sheet.
-                    FileHelper.TrySaveFileToDisk(f.Rows, filePath, false);
+                    FileHelper.TrySaveFileToDisk(sheet.Rows, filePath, false);
                 }
             }
         }
@@ -81,11 +81,11 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                         continue;
                     }
 
-                    var startImdex = tableName.IndexOf(_hiddenResultTablePrefix);
+                    var startIndex = tableName.IndexOf(_hiddenResultTablePrefix);
                     // The text after the prefix must be an integer, e.g.
                     // "_HiddenAdditionalResultTable_2" gives 2; the number only validates the name
                     // and does not order the output files.
-                    string tableNumberString = tableName.Substring(startImdex + _hiddenResultTablePrefix.Length).Trim();
+                    string tableNumberString = tableName.Substring(startIndex + _hiddenResultTablePrefix.Length).Trim();
 
                     int tableNumber;
                     if (!int.TryParse(tableNumberString, out tableNumber))
@@ -114,10 +114,10 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
 
                     // DirectoryInfo is used on a file path only to get its parent directory and
                     // extension.
-                    var sheetDirectory = new System.IO.DirectoryInfo(csvFilePath);
-                    var mainDirectory = sheetDirectory.Parent.FullName;
+                    var csvFileInfo = new System.IO.DirectoryInfo(csvFilePath);
+                    var mainDirectory = csvFileInfo.Parent.FullName;
                     var fileName = System.IO.Path.GetFileNameWithoutExtension(csvFilePath);
-                    var csvExtension = sheetDirectory.Extension;
+                    var csvExtension = csvFileInfo.Extension;
                     var csvFileName = fileName + csvExtension;
                     var filePathWithoutExtension = System.IO.Path.Combine(mainDirectory, fileName);
                     var rows = new List<string>(_rowDefaultAmount);

@@ -27,18 +27,18 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
             DateTime utcStartDate, DateTime utcEndDate, List<int> workerIds)
         {
             httpWebRequest = (HttpWebRequest)WebRequest.Create(apiAddress);
-            // -1 means an infinite read/write timeout; only the initial response wait is capped,
+            // The read/write timeout is infinite; only the initial response wait is capped,
             // at 120 minutes.
-            httpWebRequest.ReadWriteTimeout = -1;
+            httpWebRequest.ReadWriteTimeout = System.Threading.Timeout.Infinite;
             httpWebRequest.Timeout = (int)TimeSpan.FromMinutes(120).TotalMilliseconds;
             httpWebRequest.Method = "POST";
             httpWebRequest.ContentType = "application/json";
             using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
             {
-                string deflatedCustomReportParameter = config.IsFavouriteReport
+                string jsonReportParameter = config.IsFavouriteReport
                     ? Other.GetJsonFavoriteReportParameter(authCode, config, apiAddress)
                     : Other.GetJsonCustomReportParameter(authCode, config, utcStartDate, utcEndDate, workerIds, apiAddress);
-                streamWriter.Write(deflatedCustomReportParameter);
+                streamWriter.Write(jsonReportParameter);
             }
         }
 
@@ -48,7 +48,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
         /// </summary>
         private static byte[] DownloadReport(HttpWebRequest httpRequest, Action<decimal> callback)
         {
-            byte[] allFromCustomReport = null;
+            byte[] reportBytes = null;
 
             decimal progress = 0M;
             decimal lastCallbackProgress = 0M;
@@ -81,9 +81,9 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                                 }
                             }
                             LogUtils.Log("", "Report stream download succeeded, memorystream length: " + memoryStream.Length, LogUtils.LogLevel.Normal, LogUtils.LogTarget.FileOnly);
-                            allFromCustomReport = memoryStream.ToArray();
+                            reportBytes = memoryStream.ToArray();
                         }
-                        LogUtils.Log("", "Report memorystream toarray ended, reportarray size: " + allFromCustomReport.Length, LogUtils.LogLevel.Normal, LogUtils.LogTarget.FileOnly);
+                        LogUtils.Log("", "Report memorystream toarray ended, reportarray size: " + reportBytes.Length, LogUtils.LogLevel.Normal, LogUtils.LogTarget.FileOnly);
                     }
                     catch (Exception exc)
                     {
@@ -97,7 +97,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                 }
                 Other.LogMemory();
             }
-            return allFromCustomReport;
+            return reportBytes;
         }
     }
 }

@@ -113,44 +113,41 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
 
                     case ReportIntervalType.LastWeek:
                         var firstDayOfWeek = DayOfWeek.Monday;
-                        DateTime lastWeekStart = DateTime.Today;
-                        while (lastWeekStart.DayOfWeek != firstDayOfWeek)
-                            lastWeekStart = lastWeekStart.AddDays(-1);
+                        DateTime thisWeekStart = DateTime.Today;
+                        while (thisWeekStart.DayOfWeek != firstDayOfWeek)
+                            thisWeekStart = thisWeekStart.AddDays(-1);
 
                         // Goes back to this week's Monday (today if Monday), then one more week;
                         // the range is Monday to Sunday.
-                        var reportStart = lastWeekStart.AddDays(-7);
-                        reportStartDay = reportStart;
-                        reportEndDay = GetEndOfDay(reportStart.AddDays(6));
+                        var lastWeekStart = thisWeekStart.AddDays(-7);
+                        reportStartDay = lastWeekStart;
+                        reportEndDay = GetEndOfDay(lastWeekStart.AddDays(6));
                         break;
 
                     case ReportIntervalType.LastMonth:
                         var now = DateTime.Today;
-                        var y = now.AddMonths(-1);
-                        reportStartDay = new DateTime(y.Year, y.Month, 1, 0,0,0);
+                        var lastMonth = now.AddMonths(-1);
+                        reportStartDay = new DateTime(lastMonth.Year, lastMonth.Month, 1, 0,0,0);
                         // Last day of the previous month, e.g. in March it gives the 28th or 29th
                         // of February.
                         reportEndDay = GetEndOfDay(reportStartDay.AddMonths(1).AddDays(-1));
                         break;
                     case ReportIntervalType.LastQuarter:
-                        var now2 = DateTime.Today;
-                        var q2 = (now2.Month + 2) / 3;
-                        var quarterStartMonth2 = 3 * q2 - 2;
-                        var currentQuarterStart = new DateTime(now2.Year, quarterStartMonth2, 1);
+                        var currentQuarterDay = DateTime.Today;
+                        var currentQuarter = (currentQuarterDay.Month + 2) / 3;
+                        var currentQuarterStartMonth = 3 * currentQuarter - 2;
+                        var currentQuarterStart = new DateTime(currentQuarterDay.Year, currentQuarterStartMonth, 1);
                         // Stepping back three months from the current quarter start crosses the
                         // year for January to March, giving October 1 of the previous year.
-                        var x2 = currentQuarterStart.AddMonths(-3);
-                        reportStartDay = x2;
+                        reportStartDay = currentQuarterStart.AddMonths(-3);
                         reportEndDay = GetEndOfDay(currentQuarterStart.AddDays(-1));
                         break;
 
                     case ReportIntervalType.LastYear:
-                        var nowYearNowYear = DateTime.Today;
-                        var nowYearStart = new DateTime(nowYearNowYear.Year, 1, 1);
-                        var gotoLastYearStart = nowYearStart.AddYears(-1);
-                        var gotoLastYearEnd = nowYearStart.AddDays(-1);
-                        reportStartDay = gotoLastYearStart;
-                        reportEndDay = GetEndOfDay(gotoLastYearEnd);
+                        var currentYearDay = DateTime.Today;
+                        var thisYearStart = new DateTime(currentYearDay.Year, 1, 1);
+                        reportStartDay = thisYearStart.AddYears(-1);
+                        reportEndDay = GetEndOfDay(thisYearStart.AddDays(-1));
                         break;
 
                     default:

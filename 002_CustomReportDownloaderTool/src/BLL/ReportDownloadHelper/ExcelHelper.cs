@@ -94,7 +94,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                 cellContent = string.Empty;
             }
             string cellContentForExcel = cellContent;
-            if (cellContent.IndexOfAny(new char[2] { '"', ';' }) != -1)
+            if (cellContent.IndexOfAny(new[] { '"', _csvDelimiter }) != -1)
             {
                 cellContentForExcel = string.Format("\"{0}\"", cellContent.Replace("\"", "\"\""));
             }
@@ -109,7 +109,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                 appendingRow.Append(cellContentForExcel);
                 return;
             }
-            appendingRow.Append(';');
+            appendingRow.Append(_csvDelimiter);
             appendingRow.Append(cellContentForExcel);
         }
 
@@ -122,11 +122,6 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
             try
             {
                 LogUtils.Log("", "CreateCsvFromReport started", LogUtils.LogLevel.Normal, LogUtils.LogTarget.FileOnly);
-                Dictionary<int, string> columnList = new Dictionary<int, string>();
-                for (int i = 0; i < table.Columns.Length; i++)
-                {
-                    columnList.Add(i, table.Columns[i].ColumnName);
-                }
                 // The header is skipped when a previous batch already wrote it, so batches can be
                 // appended to one file.
                 if (!isHeaderAdded)

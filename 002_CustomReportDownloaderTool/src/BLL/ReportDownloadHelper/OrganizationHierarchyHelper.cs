@@ -109,7 +109,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
                         // group is requested once.
                         userList = userList.Union(GetChildUsersOfGroup(reportWorkerGroupId, organization)).ToList();
                     }
-                    userIds = userList.ToList();
+                    userIds = userList;
                     return true;
                 }
             }

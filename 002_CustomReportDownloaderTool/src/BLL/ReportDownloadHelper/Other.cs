@@ -35,7 +35,7 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
             {
                 // Generated example: start "Sales", 2024-01-01 to 2024-01-31, name "x" gives
                 // "Sales_20240101_20240131_x.csv"; a blank name drops the "_x" part.
-                fileName = $"{fileNameStart}_{startDate.ToString("yyyyMMdd")}_{endDate.ToString("yyyyMMdd")}{(string.IsNullOrWhiteSpace(config.ReportFileName) ? "" : ("_" + config.ReportFileName))}.{"csv"}";
+                fileName = $"{fileNameStart}_{startDate.ToString("yyyyMMdd")}_{endDate.ToString("yyyyMMdd")}{(string.IsNullOrWhiteSpace(config.ReportFileName) ? "" : ("_" + config.ReportFileName))}.csv";
             }
             LogUtils.Log("", "Generated filename: " + fileName, LogUtils.LogLevel.Normal, LogUtils.LogTarget.FileOnly);
             return fileName;
