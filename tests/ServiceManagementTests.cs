@@ -427,11 +427,11 @@ public class ServiceManagementTests : IDisposable
                 Assert.Equal(errorProvider + ": True|False", errorProvider + ": " + save.Enabled + "|" + Marked(tab, errorProvider, control));
             };
             check(() => name.Text = " ", () => name.Text = "Job", "errorJobName", name);
-            check(() => path.Text = "", () => path.Text = "/tmp", "automatictbReportDownloadOutputPathError", path);
-            check(() => sheet.Text = "", () => sheet.Text = "Records", "automatictbSheetNameError", sheet);
-            check(() => userIds.Text = "11, x", () => userIds.Text = "11", "automatictbUserIdsError", userIds);
-            check(() => groupIds.Text = "2;3", () => groupIds.Text = "2,3", "automatictbUserGroupIdsError", groupIds);
-            check(() => start.Value = end.Value.AddDays(1), () => start.Value = end.Value, "automaticdpCustomTypeStartDayErrorPanel", start);
+            check(() => path.Text = "", () => path.Text = "/tmp", "errorReportDownloadOutputPath", path);
+            check(() => sheet.Text = "", () => sheet.Text = "Records", "errorSheetName", sheet);
+            check(() => userIds.Text = "11, x", () => userIds.Text = "11", "errorUserIds", userIds);
+            check(() => groupIds.Text = "2;3", () => groupIds.Text = "2,3", "errorUserGroupIds", groupIds);
+            check(() => start.Value = end.Value.AddDays(1), () => start.Value = end.Value, "errorCustomTypeStartDay", start);
             check(() => monday.Checked = false, () => monday.Checked = true, "errorScheduleWeekly", Find<CheckBox>(tab, "cbSaturday"));
             check(() => fileName.Text = "", () => fileName.Text = "report", "errorFileName", fileName);
             check(() => split.Checked = true, () => split.Checked = false, "errorSplitIntoDailyFiles", split);

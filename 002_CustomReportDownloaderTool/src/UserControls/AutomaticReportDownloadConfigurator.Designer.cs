@@ -13,7 +13,6 @@ namespace CustomReportDownloaderTool.UserControls
     using CustomReportDownloaderTool.Properties;
     using CustomReportDownloaderTool.ViewModel;
     using GenericFramework;
-    using ReportIntervalType = DomainModel.ReportIntervalType;
 
     public class AutomaticReportDownloadConfigurator : UserControl
     {
@@ -126,7 +125,7 @@ namespace CustomReportDownloaderTool.UserControls
                 }
             }
 
-            Jobs = jobs.ToDictionary(key => key.Id, val => val);
+            Jobs = jobs.ToDictionary(job => job.Id);
         }
 
         private void BeginInit()
@@ -174,8 +173,8 @@ namespace CustomReportDownloaderTool.UserControls
                     return;
                 }
 
-                AllDefinitions = definitions.ToDictionary(item => item.Id, item => item);
-                AllFavoriteReports = favoriteReports.ToDictionary(item => item.Id, item => item);
+                AllDefinitions = definitions.ToDictionary(item => item.Id);
+                AllFavoriteReports = favoriteReports.ToDictionary(item => item.Id);
 
                 SetTargetTypeDropdown();
 
@@ -262,8 +261,8 @@ namespace CustomReportDownloaderTool.UserControls
         {
             srcTargetTypes.DataSource = new List<ComboItem>
             {
-                new ComboItem(0, "Custom report"),
-                new ComboItem(1, "Favorite report")
+                new ComboItem((int)TargetType.CustomReport, "Custom report"),
+                new ComboItem((int)TargetType.FavoriteReport, "Favorite report")
             };
 
             ddlTargetTypes.DataSource = srcTargetTypes.DataSource;
@@ -298,9 +297,7 @@ namespace CustomReportDownloaderTool.UserControls
 
             ddlReportIntervalTypes.DataSource = Enum.GetValues(typeof(ReportIntervalType));
 
-            var tempList = Jobs.Select(item => new ComboItem2(item.Key, item.Value.Name)).OrderBy(item => item.Id).ToList();
-
-            bsJobs.DataSource = tempList;
+            bsJobs.DataSource = Jobs.Select(item => new ComboItem2(item.Key, item.Value.Name)).OrderBy(item => item.Id).ToList();
             ddlJobs.DataSource = bsJobs.DataSource;
             ddlJobs.DisplayMember = "Text";
             ddlJobs.ValueMember = "Id";
@@ -381,7 +378,7 @@ namespace CustomReportDownloaderTool.UserControls
             return true;
         }
 
-        private bool IsAutomaticUserGroupIdsValid()
+        private bool AreUserGroupIdsValid()
         {
             var userGroupIdStrings = tbUserGroupIds.Text.Split(',').Distinct().Where(item => !string.IsNullOrWhiteSpace(item));
 
@@ -402,13 +399,13 @@ namespace CustomReportDownloaderTool.UserControls
         {
             if (dpCustomTypeStartDay.Value > dpCustomTypeEndDay.Value)
             {
-                automaticdpCustomTypeStartDayErrorPanel.SetError(dpCustomTypeStartDay, " ");
-                automaticdpCustomTypeEndDayErrorPanel.SetError(dpCustomTypeEndDay, " ");
+                errorCustomTypeStartDay.SetError(dpCustomTypeStartDay, " ");
+                errorCustomTypeEndDay.SetError(dpCustomTypeEndDay, " ");
             }
             else
             {
-                automaticdpCustomTypeStartDayErrorPanel.Clear();
-                automaticdpCustomTypeEndDayErrorPanel.Clear();
+                errorCustomTypeStartDay.Clear();
+                errorCustomTypeEndDay.Clear();
             }
 
             btnSave.Enabled = IsFormValid();
@@ -489,9 +486,7 @@ namespace CustomReportDownloaderTool.UserControls
 
             JobManager.SaveJobs(Jobs.Values.ToList(), false);
 
-            var tempList = Jobs.Select(item => new ComboItem2(item.Key, item.Value.Name)).OrderBy(item => item.Id).ToList();
-
-            bsJobs.DataSource = tempList;
+            bsJobs.DataSource = Jobs.Select(item => new ComboItem2(item.Key, item.Value.Name)).OrderBy(item => item.Id).ToList();
             ddlJobs.DataSource = bsJobs.DataSource;
             ddlJobs.DisplayMember = "Text";
             ddlJobs.ValueMember = "Id";
@@ -558,11 +553,11 @@ namespace CustomReportDownloaderTool.UserControls
             {
                 isFormValid = false;
             }
-            if (!IsAutomaticUserIdsValid())
+            if (!AreUserIdsValid())
             {
                 isFormValid = false;
             }
-            if (!IsAutomaticUserGroupIdsValid())
+            if (!AreUserGroupIdsValid())
             {
                 isFormValid = false;
             }
@@ -600,32 +595,15 @@ namespace CustomReportDownloaderTool.UserControls
             return isFormValid;
         }
 
-        private bool IsAutomaticUserIdsValid()
-        {
-            var userIdStrings = tbUserIds.Text.Split(',').Distinct().Where(item => !string.IsNullOrWhiteSpace(item));
-
-            foreach (var userId in userIdStrings)
-            {
-                int n;
-
-                if (!int.TryParse(userId, out n))
-                {
-                    return false;
-                }
-            }
-
-            return true;
-        }
-
         private void automatictbReportDownloadOutputPath_TextChanged_1(object sender, EventArgs e)
         {
             if (string.IsNullOrWhiteSpace(tbDownloadOutputPath.Text))
             {
-                automatictbReportDownloadOutputPathError.SetError(tbDownloadOutputPath, " ");
+                errorReportDownloadOutputPath.SetError(tbDownloadOutputPath, " ");
             }
             else
             {
-                automatictbReportDownloadOutputPathError.Clear();
+                errorReportDownloadOutputPath.Clear();
             }
 
             btnSave.Enabled = IsFormValid();
@@ -635,11 +613,11 @@ namespace CustomReportDownloaderTool.UserControls
         {
             if (string.IsNullOrWhiteSpace(tbSheetName.Text))
             {
-                automatictbSheetNameError.SetError(tbSheetName, " ");
+                errorSheetName.SetError(tbSheetName, " ");
             }
             else
             {
-                automatictbSheetNameError.Clear();
+                errorSheetName.Clear();
             }
 
             btnSave.Enabled = IsFormValid();
@@ -649,11 +627,11 @@ namespace CustomReportDownloaderTool.UserControls
         {
             if (!AreUserIdsValid())
             {
-                automatictbUserIdsError.SetError(tbUserIds, " ");
+                errorUserIds.SetError(tbUserIds, " ");
             }
             else
             {
-                automatictbUserIdsError.Clear();
+                errorUserIds.Clear();
             }
 
             btnSave.Enabled = IsFormValid();
@@ -661,13 +639,13 @@ namespace CustomReportDownloaderTool.UserControls
 
         private void automatictbUserGroupIds_TextChanged_1(object sender, EventArgs e)
         {
-            if (!IsAutomaticUserGroupIdsValid())
+            if (!AreUserGroupIdsValid())
             {
-                automatictbUserGroupIdsError.SetError(tbUserGroupIds, " ");
+                errorUserGroupIds.SetError(tbUserGroupIds, " ");
             }
             else
             {
-                automatictbUserGroupIdsError.Clear();
+                errorUserGroupIds.Clear();
             }
 
             btnSave.Enabled = IsFormValid();
@@ -970,7 +948,7 @@ namespace CustomReportDownloaderTool.UserControls
 
 
             nudMinimalTimeForIdleStatusInSec.Value = job.ReportMinimalTimeForIdleStatusInSec;
-            nudMaxAffectedUsers.Value = (decimal)job.UserLimitPerRequest.Value;
+            nudMaxAffectedUsers.Value = job.UserLimitPerRequest.Value;
 
             cbIsServerSideCompressionRequired.Checked = job.IsServerSideCompressionRequired;
 
@@ -989,7 +967,7 @@ namespace CustomReportDownloaderTool.UserControls
             }
 
             // Ids that do not parse are an unsaved change, and GetJobDataFromUI cannot read them.
-            if (!AreUserIdsValid() || !IsAutomaticUserGroupIdsValid())
+            if (!AreUserIdsValid() || !AreUserGroupIdsValid())
             {
                 return true;
             }
@@ -1468,20 +1446,20 @@ namespace CustomReportDownloaderTool.UserControls
             if (targetType == (int)TargetType.CustomReport)
             {
                 flpCustomReportWrapper.Visible = true;
-                FillReportDropDrownWithCustomReports();
+                FillReportDropDownWithCustomReports();
                 iconReportDescription.Visible = true;
             }
             else
             {
                 flpCustomReportWrapper.Visible = false;
-                FillReportDropDrownWithCustomFavoriteReports();
+                FillReportDropDownWithFavoriteReports();
                 iconReportDescription.Visible = false;
             }
 
             btnSave.Enabled = IsFormValid();
         }
 
-        private void FillReportDropDrownWithCustomReports()
+        private void FillReportDropDownWithCustomReports()
         {
             var orderedDefinitions = AllDefinitions.OrderBy(item => item.Value.Name);
             srcReports.DataSource = orderedDefinitions.Select(definition => new ComboItem(definition.Value.Id, definition.Value.Name)).ToList();
@@ -1490,7 +1468,7 @@ namespace CustomReportDownloaderTool.UserControls
             ddlReports.ValueMember = "Id";
         }
 
-        private void FillReportDropDrownWithCustomFavoriteReports()
+        private void FillReportDropDownWithFavoriteReports()
         {
             var orderedDefinitions = AllFavoriteReports.OrderBy(item => item.Value.ReportName);
             srcReports.DataSource = orderedDefinitions.Select(definition => new ComboItem(definition.Value.Id, definition.Value.ReportName)).ToList();
@@ -1520,12 +1498,12 @@ namespace CustomReportDownloaderTool.UserControls
         {
             this.components = new System.ComponentModel.Container();
             this.automaticsourceDefinitions = new System.Windows.Forms.BindingSource(this.components);
-            this.automatictbReportDownloadOutputPathError = new System.Windows.Forms.ErrorProvider(this.components);
-            this.automatictbSheetNameError = new System.Windows.Forms.ErrorProvider(this.components);
-            this.automatictbUserIdsError = new System.Windows.Forms.ErrorProvider(this.components);
-            this.automatictbUserGroupIdsError = new System.Windows.Forms.ErrorProvider(this.components);
-            this.automaticdpCustomTypeStartDayErrorPanel = new System.Windows.Forms.ErrorProvider(this.components);
-            this.automaticdpCustomTypeEndDayErrorPanel = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorReportDownloadOutputPath = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorSheetName = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorUserIds = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorUserGroupIds = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorCustomTypeStartDay = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorCustomTypeEndDay = new System.Windows.Forms.ErrorProvider(this.components);
             this.flowLayoutPanel3 = new System.Windows.Forms.FlowLayoutPanel();
             this.lblJobs = new System.Windows.Forms.Label();
             this.ddlJobs = new System.Windows.Forms.ComboBox();
@@ -1565,7 +1543,7 @@ namespace CustomReportDownloaderTool.UserControls
             this.lblUserGroupIds = new System.Windows.Forms.Label();
             this.lblMaxAffectedUsers = new System.Windows.Forms.Label();
             this.nudMaxAffectedUsers = new System.Windows.Forms.NumericUpDown();
-            this.blMinimalTimeForIdleStatusInSec = new System.Windows.Forms.Label();
+            this.lblMinimalTimeForIdleStatusInSec = new System.Windows.Forms.Label();
             this.lblSchedule = new System.Windows.Forms.Label();
             this.ddlSchedule = new System.Windows.Forms.ComboBox();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
@@ -1607,12 +1585,12 @@ namespace CustomReportDownloaderTool.UserControls
             this.srcReports = new System.Windows.Forms.BindingSource(this.components);
             this.flpScheduleWrapper = new System.Windows.Forms.FlowLayoutPanel();
             ((System.ComponentModel.ISupportInitialize)(this.automaticsourceDefinitions)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbReportDownloadOutputPathError)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbSheetNameError)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbUserIdsError)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbUserGroupIdsError)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automaticdpCustomTypeStartDayErrorPanel)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automaticdpCustomTypeEndDayErrorPanel)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorReportDownloadOutputPath)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorSheetName)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorUserIds)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorUserGroupIds)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorCustomTypeStartDay)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorCustomTypeEndDay)).BeginInit();
             this.flowLayoutPanel3.SuspendLayout();
             this.flpCustomReportWrapper.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudPreviousDays)).BeginInit();
@@ -1635,29 +1613,29 @@ namespace CustomReportDownloaderTool.UserControls
             this.flpScheduleWrapper.SuspendLayout();
             this.SuspendLayout();
             // 
-            // automatictbReportDownloadOutputPathError
+            // errorReportDownloadOutputPath
             // 
-            this.automatictbReportDownloadOutputPathError.ContainerControl = this;
+            this.errorReportDownloadOutputPath.ContainerControl = this;
             // 
-            // automatictbSheetNameError
+            // errorSheetName
             // 
-            this.automatictbSheetNameError.ContainerControl = this;
+            this.errorSheetName.ContainerControl = this;
             // 
-            // automatictbUserIdsError
+            // errorUserIds
             // 
-            this.automatictbUserIdsError.ContainerControl = this;
+            this.errorUserIds.ContainerControl = this;
             // 
-            // automatictbUserGroupIdsError
+            // errorUserGroupIds
             // 
-            this.automatictbUserGroupIdsError.ContainerControl = this;
+            this.errorUserGroupIds.ContainerControl = this;
             // 
-            // automaticdpCustomTypeStartDayErrorPanel
+            // errorCustomTypeStartDay
             // 
-            this.automaticdpCustomTypeStartDayErrorPanel.ContainerControl = this;
+            this.errorCustomTypeStartDay.ContainerControl = this;
             // 
-            // automaticdpCustomTypeEndDayErrorPanel
+            // errorCustomTypeEndDay
             // 
-            this.automaticdpCustomTypeEndDayErrorPanel.ContainerControl = this;
+            this.errorCustomTypeEndDay.ContainerControl = this;
             // 
             // flowLayoutPanel3
             // 
@@ -1935,7 +1913,7 @@ namespace CustomReportDownloaderTool.UserControls
             this.flpCustomReportWrapper.Controls.Add(this.lblMaxAffectedUsers);
             this.flpCustomReportWrapper.Controls.Add(this.nudMaxAffectedUsers);
             this.flpCustomReportWrapper.Controls.Add(this.iconMaxAffectedUsers);
-            this.flpCustomReportWrapper.Controls.Add(this.blMinimalTimeForIdleStatusInSec);
+            this.flpCustomReportWrapper.Controls.Add(this.lblMinimalTimeForIdleStatusInSec);
             this.flpCustomReportWrapper.Controls.Add(this.nudMinimalTimeForIdleStatusInSec);
             this.flpCustomReportWrapper.Location = new System.Drawing.Point(0, 226);
             this.flpCustomReportWrapper.Margin = new System.Windows.Forms.Padding(0);
@@ -2126,14 +2104,14 @@ namespace CustomReportDownloaderTool.UserControls
             0,
             0});
             // 
-            // blMinimalTimeForIdleStatusInSec
+            // lblMinimalTimeForIdleStatusInSec
             // 
-            this.blMinimalTimeForIdleStatusInSec.Location = new System.Drawing.Point(3, 169);
-            this.blMinimalTimeForIdleStatusInSec.Name = "blMinimalTimeForIdleStatusInSec";
-            this.blMinimalTimeForIdleStatusInSec.Size = new System.Drawing.Size(190, 23);
-            this.blMinimalTimeForIdleStatusInSec.TabIndex = 195;
-            this.blMinimalTimeForIdleStatusInSec.Text = "Minimal time for idle status (sec):";
-            this.blMinimalTimeForIdleStatusInSec.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblMinimalTimeForIdleStatusInSec.Location = new System.Drawing.Point(3, 169);
+            this.lblMinimalTimeForIdleStatusInSec.Name = "lblMinimalTimeForIdleStatusInSec";
+            this.lblMinimalTimeForIdleStatusInSec.Size = new System.Drawing.Size(190, 23);
+            this.lblMinimalTimeForIdleStatusInSec.TabIndex = 195;
+            this.lblMinimalTimeForIdleStatusInSec.Text = "Minimal time for idle status (sec):";
+            this.lblMinimalTimeForIdleStatusInSec.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // lblSchedule
             // 
@@ -2544,12 +2522,12 @@ namespace CustomReportDownloaderTool.UserControls
             this.Name = "AutomaticReportDownloadConfigurator";
             this.Size = new System.Drawing.Size(478, 693);
             ((System.ComponentModel.ISupportInitialize)(this.automaticsourceDefinitions)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbReportDownloadOutputPathError)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbSheetNameError)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbUserIdsError)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automatictbUserGroupIdsError)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automaticdpCustomTypeStartDayErrorPanel)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.automaticdpCustomTypeEndDayErrorPanel)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorReportDownloadOutputPath)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorSheetName)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorUserIds)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorUserGroupIds)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorCustomTypeStartDay)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.errorCustomTypeEndDay)).EndInit();
             this.flowLayoutPanel3.ResumeLayout(false);
             this.flowLayoutPanel3.PerformLayout();
             this.flpCustomReportWrapper.ResumeLayout(false);
@@ -2581,12 +2559,12 @@ namespace CustomReportDownloaderTool.UserControls
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.BindingSource automaticsourceDefinitions;
-        private System.Windows.Forms.ErrorProvider automatictbReportDownloadOutputPathError;
-        private System.Windows.Forms.ErrorProvider automatictbSheetNameError;
-        private System.Windows.Forms.ErrorProvider automatictbUserIdsError;
-        private ErrorProvider automatictbUserGroupIdsError;
-        private ErrorProvider automaticdpCustomTypeStartDayErrorPanel;
-        private ErrorProvider automaticdpCustomTypeEndDayErrorPanel;
+        private System.Windows.Forms.ErrorProvider errorReportDownloadOutputPath;
+        private System.Windows.Forms.ErrorProvider errorSheetName;
+        private System.Windows.Forms.ErrorProvider errorUserIds;
+        private ErrorProvider errorUserGroupIds;
+        private ErrorProvider errorCustomTypeStartDay;
+        private ErrorProvider errorCustomTypeEndDay;
         private FlowLayoutPanel flowLayoutPanel3;
         private Label lblJobs;
         private ComboBox ddlJobs;
@@ -2609,7 +2587,7 @@ namespace CustomReportDownloaderTool.UserControls
         private TextBox tbUserIds;
         private Label lblUserGroupIds;
         private TextBox tbUserGroupIds;
-        private Label blMinimalTimeForIdleStatusInSec;
+        private Label lblMinimalTimeForIdleStatusInSec;
         private NumericUpDown nudMinimalTimeForIdleStatusInSec;
         private BindingSource bsJobs;
         private Label hr;

@@ -67,7 +67,7 @@ namespace CustomReportDownloaderTool.UserControls
             List<FavoriteReport> favoriteReports;
             var getDefinitionRet = TabDataProvider.GetCompanyDataCollectorReportDefinitions(Settings.AuthCode, Settings.ApiAddress, out definitions);
             var getFavoriteReportsRet = TabDataProvider.GetSavedFavoriteReportsForRegistratorUser(Settings.AuthCode, Settings.ApiAddress, out favoriteReports);
-            synchronizationContext.Post(new SendOrPostCallback(o =>
+            synchronizationContext.Post(o =>
             {
                 if (!TryGetDataCollectorDefinitions(getDefinitionRet, definitions))
                 {
@@ -112,7 +112,7 @@ namespace CustomReportDownloaderTool.UserControls
                 // This is set only on the fully successful path. Every early return leaves it
                 // false, so the next VisibleChanged starts the load again.
                 _isInitialized = true;
-            }), null);
+            }, null);
         }
 
         /// <summary>
@@ -133,15 +133,14 @@ namespace CustomReportDownloaderTool.UserControls
         }
 
         /// <summary>
-        /// The item Ids are compared with (int)TargetType values elsewhere in this control, so they
-        /// must stay equal to TargetType.CustomReport and TargetType.FavoriteReport.
+        /// The item Ids are the (int)TargetType values that the rest of this control compares with.
         /// </summary>
         private void SetTargetTypeDropdown()
         {
             srcTargetTypes.DataSource = new List<ComboItem>
                 {
-                    new ComboItem(0, "Custom report"),
-                    new ComboItem(1, "Favorite report")
+                    new ComboItem((int)TargetType.CustomReport, "Custom report"),
+                    new ComboItem((int)TargetType.FavoriteReport, "Favorite report")
                 };
             // DataSource is set before DisplayMember and ValueMember, so a SelectedIndexChanged
             // raised by the binding can see SelectedValue as the whole ComboItem. The handler
@@ -305,7 +304,7 @@ namespace CustomReportDownloaderTool.UserControls
         /// </summary>
         private void UpdateProgressBar(object sender, ReportDownloadEventArgs args)
         {
-            synchronizationContext.Post(new SendOrPostCallback(o =>
+            synchronizationContext.Post(o =>
             {
                 string currentIteration = "";
                 // The chunk prefix appears only when there is more than one chunk. For example,
@@ -434,7 +433,7 @@ namespace CustomReportDownloaderTool.UserControls
                 lblResult.Visible = true;
                 btnCancelDownload.Enabled = gettingReport;
                 btnDownloadReport.Enabled = !gettingReport;
-            }), null);
+            }, null);
         }
 
         private void manualReportIntervalTypeDropDown_SelectedIndexChanged(object sender, EventArgs e)
@@ -588,7 +587,7 @@ namespace CustomReportDownloaderTool.UserControls
                         LogUtils.Log("", message + "Exception: " + t.Exception, LogUtils.LogLevel.Error);
 
                     }
-                    synchronizationContext.Post(new SendOrPostCallback(o =>
+                    synchronizationContext.Post(o =>
                     {
                         GC.Collect();
                         lblResult.ForeColor = Color.Red;
@@ -596,7 +595,7 @@ namespace CustomReportDownloaderTool.UserControls
                         lblResult.Visible = true;
                         btnCancelDownload.Enabled = false;
                         btnDownloadReport.Enabled = true;
-                    }), null);
+                    }, null);
                 }
             });
             // No posted status callback can run before this line, because the UI thread is busy in
@@ -932,13 +931,13 @@ namespace CustomReportDownloaderTool.UserControls
             if (targetType == (int)TargetType.CustomReport)
             {
                 flpCustomReportWrapper.Visible = true;
-                FillReportDropDrownWithCustomReports();
+                FillReportDropDownWithCustomReports();
                 iconReportDescription.Visible = true;
             }
             else
             {
                 flpCustomReportWrapper.Visible = false;
-                FillReportDropDrownWithCustomFavoriteReports();
+                FillReportDropDownWithFavoriteReports();
                 iconReportDescription.Visible = false;
             }
             btnDownloadReport.Enabled = IsFormValid();
@@ -948,7 +947,7 @@ namespace CustomReportDownloaderTool.UserControls
         /// Entries are sorted by name. Rebinding selects the first entry, replacing any earlier
         /// choice.
         /// </summary>
-        private void FillReportDropDrownWithCustomReports()
+        private void FillReportDropDownWithCustomReports()
         {
             var definitions = AllDefinitions.OrderBy(item => item.Value.Name);
             srcReports.DataSource = definitions.Select(definition => new ComboItem(definition.Value.Id, definition.Value.Name)).ToList();
@@ -957,7 +956,7 @@ namespace CustomReportDownloaderTool.UserControls
             ddlReports.ValueMember = "Id";
         }
 
-        private void FillReportDropDrownWithCustomFavoriteReports()
+        private void FillReportDropDownWithFavoriteReports()
         {
             var favoriteReports = AllFavoriteReports.OrderBy(item => item.Value.ReportName);
             srcReports.DataSource = favoriteReports.Select(definition => new ComboItem(definition.Value.Id, definition.Value.ReportName)).ToList();

@@ -42,7 +42,7 @@ namespace CustomReportDownloaderTool.UserControls
             this.settingtbAuthCode = new WmTextBox();
             this.settinglblAuthCode = new System.Windows.Forms.Label();
             this.flowLayoutPanel3 = new System.Windows.Forms.FlowLayoutPanel();
-            this.restApiAddress = new System.Windows.Forms.Label();
+            this.settinglblRestApiAddress = new System.Windows.Forms.Label();
             this.settingtbRestApiAddress = new WmTextBox();
             this.errorSettingtbRestApiAddress = new System.Windows.Forms.ErrorProvider(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.errorSettingtbAuthCode)).BeginInit();
@@ -325,7 +325,7 @@ namespace CustomReportDownloaderTool.UserControls
             this.flowLayoutPanel3.Controls.Add(this.settingtbAuthCode);
             this.flowLayoutPanel3.Controls.Add(this.settinglblApiAddress);
             this.flowLayoutPanel3.Controls.Add(this.settingtbApiAddress);
-            this.flowLayoutPanel3.Controls.Add(this.restApiAddress);
+            this.flowLayoutPanel3.Controls.Add(this.settinglblRestApiAddress);
             this.flowLayoutPanel3.Controls.Add(this.settingtbRestApiAddress);
             this.flowLayoutPanel3.Controls.Add(this.settinglblServiceName);
             this.flowLayoutPanel3.Controls.Add(this.settingtbServiceName);
@@ -335,15 +335,15 @@ namespace CustomReportDownloaderTool.UserControls
             this.flowLayoutPanel3.Size = new System.Drawing.Size(488, 97);
             this.flowLayoutPanel3.TabIndex = 54;
             // 
-            // restApiAddress
+            // settinglblRestApiAddress
             // 
-            this.restApiAddress.Location = new System.Drawing.Point(2, 50);
-            this.restApiAddress.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.restApiAddress.Name = "restApiAddress";
-            this.restApiAddress.Size = new System.Drawing.Size(117, 19);
-            this.restApiAddress.TabIndex = 4;
-            this.restApiAddress.Text = "Obvato Rest Api Address:";
-            this.restApiAddress.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.settinglblRestApiAddress.Location = new System.Drawing.Point(2, 50);
+            this.settinglblRestApiAddress.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.settinglblRestApiAddress.Name = "settinglblRestApiAddress";
+            this.settinglblRestApiAddress.Size = new System.Drawing.Size(117, 19);
+            this.settinglblRestApiAddress.TabIndex = 4;
+            this.settinglblRestApiAddress.Text = "Obvato Rest Api Address:";
+            this.settinglblRestApiAddress.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // settingtbRestApiAddress
             // 
@@ -407,7 +407,7 @@ namespace CustomReportDownloaderTool.UserControls
         private System.Windows.Forms.TextBox tbServicePassword;
         private System.Windows.Forms.Label serviceCredentialChangeResult;
         private System.Windows.Forms.Button btnServiceCredentialChange;
-        private System.Windows.Forms.Label restApiAddress;
+        private System.Windows.Forms.Label settinglblRestApiAddress;
         private System.Windows.Forms.ErrorProvider errorSettingtbRestApiAddress;
         private WmTextBox settingtbServiceName;
         private WmTextBox settingtbAuthCode;

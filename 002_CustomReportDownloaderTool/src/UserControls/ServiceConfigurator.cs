@@ -104,8 +104,6 @@ namespace CustomReportDownloaderTool.UserControls
                         LogUtils.Log("", "wmi end");
                         btnServiceStartAutomatically.Enabled = !isServiceStartupAutomatic;
 
-                        btnServiceStartAutomatically.Enabled = !isServiceStartupAutomatic;
-
                         rbServiceLogonLocalSystem.Enabled = true;
                         rbServiceLogonCustomAccount.Enabled = true;
                         tbServiceUserName.Enabled = true;
@@ -304,7 +302,7 @@ namespace CustomReportDownloaderTool.UserControls
             settingResult.Visible = false;
 
             if ((string.IsNullOrWhiteSpace(settingtbAuthCode.Text) ||
-                !Guid.TryParse(settingtbAuthCode.Text, out var authcode)))
+                !Guid.TryParse(settingtbAuthCode.Text, out _)))
             {
                 errorSettingtbAuthCode.SetError(settingtbAuthCode, " ");
             }
@@ -509,7 +507,7 @@ namespace CustomReportDownloaderTool.UserControls
             btnServiceStartAutomatically.Enabled = false;
             serviceModificationResult.Visible = false;
 
-            var isSuccessfulUninstall = true;
+            var isStartModeChanged = true;
 
             try
             {
@@ -528,17 +526,17 @@ namespace CustomReportDownloaderTool.UserControls
                 // Execute the method and obtain the return values.
                 ManagementBaseObject outParams = service.InvokeMethod("ChangeStartMode", inParams, null);
                 // A refusal (access denied, say) comes back as a nonzero ReturnValue.
-                isSuccessfulUninstall = Convert.ToUInt32(outParams["ReturnValue"]) == 0;
+                isStartModeChanged = Convert.ToUInt32(outParams["ReturnValue"]) == 0;
                 LogUtils.Log("", "Service process start automatically managementobject end, return value: " + outParams["ReturnValue"]);
             }
             catch (Exception ex)
             {
                 LogUtils.Log("", "Service process start automatically managementobject failed, exception: " + ex.ToString(), LogUtils.LogLevel.Error);
-                isSuccessfulUninstall = false;
+                isStartModeChanged = false;
             }
 
 
-            if (!isSuccessfulUninstall)
+            if (!isStartModeChanged)
             {
                 LogUtils.Log("", "Service process start automatically failed");
                 serviceModificationResult.Text = "Something went wrong during changing startup type to automatic";
@@ -553,7 +551,7 @@ namespace CustomReportDownloaderTool.UserControls
 
             serviceModificationResult.Visible = true;
             // The button becomes available again only after a failure.
-            btnServiceStartAutomatically.Enabled = !isSuccessfulUninstall;
+            btnServiceStartAutomatically.Enabled = !isStartModeChanged;
 
             LogUtils.Log("", "Service process start automatically end");
         }
@@ -686,9 +684,9 @@ namespace CustomReportDownloaderTool.UserControls
         /// </summary>
         private void rbServiceLogonLocalSystem_CheckedChanged(object sender, EventArgs e)
         {
-            var tb = (sender as RadioButton);
-            if (tb == null) return;
-            if (tb.Checked)
+            var radioButton = sender as RadioButton;
+            if (radioButton == null) return;
+            if (radioButton.Checked)
             {
                 lblServiceUserName.Visible = false;
                 tbServiceUserName.Visible = false;
@@ -702,9 +700,9 @@ namespace CustomReportDownloaderTool.UserControls
 
         private void rbServiceLogonCustomAccount_CheckedChanged(object sender, EventArgs e)
         {
-            var tb = (sender as RadioButton);
-            if (tb == null) return;
-            if (tb.Checked)
+            var radioButton = sender as RadioButton;
+            if (radioButton == null) return;
+            if (radioButton.Checked)
             {
                 lblServiceUserName.Visible = true;
                 tbServiceUserName.Visible = true;
