@@ -114,10 +114,10 @@ namespace CustomReportDownloaderTool.BLL.ReportDownloadHelper
 
                     // DirectoryInfo is used on a file path only to get its parent directory and
                     // extension.
-                    var csvFileInfo = new System.IO.DirectoryInfo(csvFilePath);
-                    var mainDirectory = csvFileInfo.Parent.FullName;
+                    var csvPathInfo = new System.IO.DirectoryInfo(csvFilePath);
+                    var mainDirectory = csvPathInfo.Parent.FullName;
                     var fileName = System.IO.Path.GetFileNameWithoutExtension(csvFilePath);
-                    var csvExtension = csvFileInfo.Extension;
+                    var csvExtension = csvPathInfo.Extension;
                     var csvFileName = fileName + csvExtension;
                     var filePathWithoutExtension = System.IO.Path.Combine(mainDirectory, fileName);
                     var rows = new List<string>(_rowDefaultAmount);
