@@ -376,6 +376,15 @@ public class GenericFrameworkTests
         job.AtEvery((WebJobRepeatInterval)Enum.Parse(typeof(WebJobRepeatInterval), now.DayOfWeek.ToString()), at, "weekday", () => today.Set());
         job.AtEvery(WebJobRepeatInterval.Day, at, "daily", () => daily.Set());
         job.AtEvery(WebJobRepeatInterval.Month, TimeSpan.FromDays(1), "monthly", () => monthly.Set());
+        // A monthly job due today runs once at its date, next to a job that ticks often. Its day
+        // part counts from 1, and the last day of a month can't be a monthly date.
+        var monthlyTodayRuns = 0;
+        var isLastDayOfMonth = now.Day == DateTime.DaysInMonth(now.Year, now.Month);
+        if (!isLastDayOfMonth)
+        {
+            job.AfterEvery(TimeSpan.FromMilliseconds(300), "ticking", () => { });
+            job.AtEvery(WebJobRepeatInterval.Month, TimeSpan.FromDays(now.Day) + at, "monthly today", () => Interlocked.Increment(ref monthlyTodayRuns));
+        }
         Assert.Throws<ArgumentException>(() => job.AtEvery(WebJobRepeatInterval.Day, TimeSpan.FromHours(24), "late", () => { }));
         job.Start();
 
@@ -383,6 +392,8 @@ public class GenericFrameworkTests
         Assert.True(today.Wait(TimeSpan.FromSeconds(5)));
         Assert.True(daily.Wait(TimeSpan.FromSeconds(2)));
         Assert.False(duplicate.IsSet);
+        Thread.Sleep(TimeSpan.FromSeconds(1.5));
+        Assert.Equal(isLastDayOfMonth ? 0 : 1, monthlyTodayRuns);
 
         // Months differ in length, so the monthly timer has no fixed period; each tick sets it for
         // the next month's date (the 1st at 00:00 here).

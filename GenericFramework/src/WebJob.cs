@@ -114,9 +114,12 @@ namespace GenericFramework
             }
         }
 
-        protected TimeSpan GetNextSendDate(TimeSpan offset)
+        /// <summary>
+        /// The time from the moment that lies after past now until the next send date following it.
+        /// </summary>
+        protected TimeSpan GetNextSendDate(TimeSpan offset, TimeSpan after = default(TimeSpan))
         {
-            var now = DateTime.Now;
+            var now = DateTime.Now + after;
 
             DateTime nextSendTime;
 
@@ -176,7 +179,10 @@ namespace GenericFramework
             {
                 if (Period == Timeout.InfiniteTimeSpan)
                 {
-                    ((System.Threading.Timer)state).Change(Delay, Period);
+                    // A tick may come a little before its date. The next date is looked for from a
+                    // second on, so that this date is not found again, and the second is added back.
+                    var margin = TimeSpan.FromSeconds(1);
+                    ((System.Threading.Timer)state).Change(margin + GetNextSendDate(At, margin), Period);
                 }
                 WebTask.Instance.Add(Run);
             });
