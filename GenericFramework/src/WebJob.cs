@@ -115,7 +115,7 @@ namespace GenericFramework
         }
 
         /// <summary>
-        /// The time from the moment that lies after past now until the next send date following it.
+        /// The time from now plus after until the next send date following that moment.
         /// </summary>
         protected TimeSpan GetNextSendDate(TimeSpan offset, TimeSpan after = default(TimeSpan))
         {
